@@ -1,0 +1,30 @@
+using Code.Game_hotfix.GameLib;
+using Game.Library;
+using BDFramework.UI;
+using Game.GameCore;
+using Code.Game_hotfix.Applib.ModelProviders;
+using Code.Game_hotfix.Module.Model.Mail.VO;
+using Code.Game_hotfix.Module.View.Mail.MailPage;
+using Code.Game_hotfix.Utils;
+using UnityEngine;
+namespace Code.Game_hotfix.Module.Controller
+{
+    public class MailController : BaseController
+    {
+        /// <summary>
+        /// Mail uses scale window behaviour, unlike most full pages.
+        /// </summary>
+        public MailController(WinEnum module_name)
+        {
+            controller_name = module_name;
+            isNoUseScaleWindow = false;
+            isCLoseAndUnloader = true;
+            isCloseOtherModule = false;
+        }
+
+        public override void init()
+        {
+            base.init();
+        }
+    }
+}

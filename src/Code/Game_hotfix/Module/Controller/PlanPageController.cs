@@ -1,0 +1,31 @@
+using Code.Game_hotfix.GameLib;
+using Game.Library;
+using BDFramework.UI;
+using Code.Game_hotfix.Module.Model;
+using Code.Game_hotfix.Modules.View.Ebbinghaus.WindowSatus.Plan;
+using Code.Game_hotfix.Utils;
+
+namespace Code.Game_hotfix.Module.Controller
+{
+    /// <summary class="zh">
+    /// 计划界面管理器
+    /// </summary>
+    public class PlanPageController : BaseController
+    {
+        /// <summary>
+        /// Plan page; overlays the current page and is unloaded when closed.
+        /// </summary>
+        public PlanPageController(WinEnum module_name)
+        {
+            controller_name = module_name;
+            isCLoseAndUnloader = true;
+            isCloseOtherModule = false;
+            isNoUseScaleWindow = true;
+        }
+
+        public override void init()
+        {
+            base.init();
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Code.Game_hotfix.GameLib;
+using LitJson;
+
+namespace Code.Game_hotfix.Module.Model.ConfigAd
+{
+    using Code.Game_hotfix.Module.Model.ConfigAd.Vo;
+
+    public class ConfigModelConfigAdRewardVideoModel : BaseModel<ConfigModelConfigAdRewardVideoModel>, IBaseModel
+    {
+        
+        public Dictionary<string, ConfigAdVo> confs = new Dictionary<string, ConfigAdVo>();
+
+        public override void initDataListener()
+        {
+            setDataListen("CONFIG_AD_CONFIG_REWARD_VIEDO", false, false);
+        }
+
+
+        public override void updateCommandData(JsonData obj)
+        {
+            ConfigAdVo tmp = new ConfigAdVo();
+            tmp.initData(obj);
+            this.confs[tmp.Id] = tmp;
+        }
+        public void clearConfigs()
+        {
+            this.confs.Clear();
+        }
+
+        public ConfigAdVo roundAd()
+        {
+            return ConfigAdVo.roundAdConfig(this.confs);
+        }
+
+    }
+}

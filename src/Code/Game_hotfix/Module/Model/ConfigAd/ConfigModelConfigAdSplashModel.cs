@@ -1,0 +1,39 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Code.Game_hotfix.GameLib;
+using LitJson;
+
+namespace Code.Game_hotfix.Module.Model.ConfigAd
+{
+    using Code.Game_hotfix.Module.Model.ConfigAd.Vo;
+
+    public class ConfigModelConfigAdSplashModel : BaseModel<ConfigModelConfigAdSplashModel>, IBaseModel
+    {
+        
+        public Dictionary<string, ConfigAdVo> confs = new Dictionary<string, ConfigAdVo>();
+
+        public override void initDataListener()
+        {
+            setDataListen("CONFIG_AD_CONFIG_SPLASH", false, false);
+        }
+
+
+        public override void updateCommandData(JsonData obj)
+        {
+            ConfigAdVo tmp = new ConfigAdVo();
+            tmp.initData(obj);
+            this.confs[tmp.Id] = tmp;
+        }
+
+        public void clearConfigs()
+        {
+            this.confs.Clear();
+        }
+
+        public ConfigAdVo roundAd()
+        {
+            return ConfigAdVo.roundAdConfig(this.confs);
+        }
+
+    }
+}

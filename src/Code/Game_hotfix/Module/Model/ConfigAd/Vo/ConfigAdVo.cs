@@ -1,0 +1,34 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Code.Game_hotfix.GameLib;
+
+namespace Code.Game_hotfix.Module.Model.ConfigAd.Vo
+{
+    public class ConfigAdVo : BaseVo
+    {
+
+        public string Id { get; set; }
+        public string name { get; set; }
+        public int weight { get; set; }
+        public string special_id { get; set; }
+
+        public int first_weight { get; set; }
+        public int first_count { get; set; }
+
+
+        /// <summary>
+        /// 按权重随机选取一个广告配置
+        /// </summary>
+        /// <param name="datas"></param>
+        public static ConfigAdVo roundAdConfig(Dictionary<string, ConfigAdVo> datas)
+        {
+            Dictionary<string, int> dummy = new Dictionary<string, int>();
+            foreach (var item in datas)
+            {
+                dummy[item.Key] = item.Value.weight;
+            }
+            string key = CommonsFunc.weightRound(dummy);
+            return datas[key];
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Code.Game_hotfix.GameLib;
+using Code.Game_hotfix.Module.Model.Word.Vo;
+using LitJson;
+using UINameEnum = Game.UINameEnum;
+
+namespace Code.Game_hotfix.Module.Model.Word {
+ /// <summary>
+ /// Words handed out by the server for one learning session, read in order through an index.
+ /// </summary>
+ public class UserBookLearnWordsModel : BaseModel<UserBookLearnWordsModel>,IBaseModel {
+  public  List<UserBookLearnWordsVo> datas=new List<UserBookLearnWordsVo>();
+  
+  public override void initDataListener() {
+   setDataListen("USER_BOOK_LEARN_WORDS",false,false);
+  }
+
+  public override void updateCommandData(JsonData obj) {
+   UserBookLearnWordsVo _k=new UserBookLearnWordsVo();
+   _k.initData(obj);
+   // Entries are appended, so a new session calls API_StartLearn first to clear the list.
+   datas.Add(_k);
+  }
+  
+  private int index;
+
+  public int CurrLearnIndex {
+   get { return index; }
+  }
+  
+  public void initCurrWord() {
+   index = 0;
+  }
+
+  public UserBookLearnWordsVo getCurrWord() {
+   UserBookLearnWordsVo k = null;
+   // Returns null once the list is used up; the index only advances when a word is returned.
+   if (datas.Count > index) {
+    k = datas[index];
+    index += 1;
+   }
+   return k;
+  }
+  
+  public void API_StartLearn(System.Action cb) {
+   this.datas.Clear();
+   var lastUrl = "Word/start_learn";
+   Hashtable postParam = new Hashtable();
+   request(lastUrl, postParam, cb);
+  }
+  
+  public void API_addLearnWOrd(System.Action cb) {
+   // With nothing to send, cb runs right away and no request is made.
+   if (datas.Count <= 0) {
+    cb();
+   } else {
+    var lastUrl = "Word/add_learn_word";
+    Hashtable postParam = new Hashtable();
+    string _str = "";
+    
+    long learnId=0;
+    foreach (var _item in this.datas) {
+     // Words are sent with a trailing bar, e.g. "a|b|"; curr_learn_id is the id of the last entry.
+     _str += _item.word + "|";
+     learnId = _item.id;
+    }
+
+    postParam.Add("word", _str); 
+    postParam.Add("curr_learn_id", learnId);
+    // The list is cleared before the request is sent, so it is empty even if the request fails.
+    datas.Clear();
+    request(lastUrl, postParam, cb);
+   }
+  }
+ }
+}
