@@ -1,0 +1,57 @@
+// Stand-in hooks of the Unity engine that a host or a test drives in place of the engine's player loop:
+// the frame step, key presses, the quit flag and where prefabs are read from.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using DG.Tweening;
+
+namespace UnityEngine
+{
+    public static class StandIn
+    {
+        internal static readonly List<Tween> tweens = new List<Tween>();
+        internal static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+        static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
+
+        public static string ResourcesRoot { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        public static bool QuitRequested { get; internal set; }
+        public static bool Busy => tweens.Count > 0 || coroutines.Count > 0;
+
+        // Input.GetKeyUp(key) is true during the next frame only.
+        public static void PressKey(KeyCode key) => keysPressed.Add(key);
+
+        // One frame: key presses become "up", Time advances, coroutines run, then tweens and sequences play.
+        public static void Step(float dt)
+        {
+            keysUp.Clear();
+            keysUp.UnionWith(keysPressed);
+            keysPressed.Clear();
+            Time.deltaTime = dt;
+            Time.time += dt;
+            foreach (var c in coroutines.ToArray())
+                if (!c.Next()) coroutines.Remove(c);
+            foreach (var t in tweens.ToArray())
+                if (t.Tick(dt)) tweens.Remove(t);
+        }
+
+        public static void Reset()
+        {
+            tweens.Clear();
+            coroutines.Clear();
+            keysUp.Clear();
+            keysPressed.Clear();
+            QuitRequested = false;
+            Time.deltaTime = Time.time = 0;
+        }
+
+        // Runs the routine to its first yield at once, as Unity does; the rest runs in Step.
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            var c = new Coroutine(owner, routine);
+            if (c.Next()) coroutines.Add(c);
+            return c;
+        }
+    }
+}
