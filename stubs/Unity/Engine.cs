@@ -23,8 +23,13 @@ namespace UnityEngine
         public static int height { get; set; } = 1334;
     }
 
+    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer }
+
     public static class Application
     {
+        // The machine's own desktop platform.
+        public static RuntimePlatform platform { get; } = OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer
+            : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
         public static void Quit() => StandIn.QuitRequested = true;
     }
 

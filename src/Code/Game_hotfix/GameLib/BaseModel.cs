@@ -4,7 +4,6 @@ using Code.Game_hotfix.Module;
 using Code.Game_hotfix.Module.Model.Ad;
 using DG.Tweening;
 using Game.GameCore;
-using Game_hotfix.Game.GameCore;
 using LitJson;
 
 namespace Code.Game_hotfix.GameLib
@@ -92,7 +91,7 @@ namespace Code.Game_hotfix.GameLib
         /// <param name="datas"></param>
         /// <param name="cb"></param>
         protected void request(string key, Hashtable datas, Action cb, Action beforeAction = null,
-            bool isShowModalRun = true)
+            bool isShowModalRun = true, Action reqerr = null)
         {
             _request(key, datas, () => { cb(); }, beforeAction, isShowModalRun);
         }

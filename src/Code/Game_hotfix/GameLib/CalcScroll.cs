@@ -1,4 +1,3 @@
-using Game.UI;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using System;
 using Game.GameCore;
-using Game_hotfix.Game.GameCore;
 using LitJson;
 
 namespace Code.Game_hotfix.GameLib

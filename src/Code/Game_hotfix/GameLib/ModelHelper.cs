@@ -8,7 +8,6 @@ using Code.Game_hotfix.Module.Model.ConfigWord;
 using Code.Game_hotfix.Module.Model.User;
 using Code.Game_hotfix.Module.Model.Word;
 using Game.GameCore;
-using Game_hotfix.Game.GameCore;
 using LitJson;
 using UnityEngine;
 

@@ -7,7 +7,6 @@ using ByteDance.Union;
 using BDFramework.UI;
 using Code.Game_hotfix.Module.Model.ConfigAd;
 using LitJson;
-using Code.Game_hotfix.Module.Controller.Game_Public;
 using Code.Game_hotfix.Module.Model.User;
 using Code.Game_hotfix.Module.Model.Word;
 

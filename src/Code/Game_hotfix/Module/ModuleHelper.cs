@@ -8,7 +8,6 @@ using Code.Game_hotfix.Module.Model.Word;
 using Code.Game_hotfix.Module.View;
 using Game.GameCore;
 using BDFramework;
-using Code.Game_hotfix.Module.Controller.Game_Public;
 using Game;
 using System.Reflection;
 using LitJson;
@@ -240,6 +239,7 @@ namespace Code.Game_hotfix.Module
             ModuleManager.CreateModule(new EibbinghausTeacherPageController(WinEnum.EIBBINGHASTEACHERController));
             ModuleManager.CreateModule(new UserRedCoinPageController(WinEnum.UserRedCoinPageController));
             ModuleManager.CreateModule(new UserRedRecordPageController(WinEnum.UserRedRecordPageVIEW));
+            ModuleManager.CreateModule(new HttpModalController(WinEnum.Game_Public_HttpModal_view));
         }
 
     }

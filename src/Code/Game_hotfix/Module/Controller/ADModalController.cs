@@ -1,12 +1,8 @@
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module.Model.Ad;
-using Code.Game_hotfix.Module.Model.ComConfig.VO;
-using Code.Game_hotfix.Module.Model.Lib;
 using Code.Game_hotfix.Module.Model.User;
-using Code.Game_hotfix.Module.View.AdModal.AdModal;
 using Game.Library;
 using BDFramework.UI;
-using Code.Game_hotfix.Module.Model.ComConfig;
 using DG.Tweening;
 using Game.GameCore;
 using UnityEngine;

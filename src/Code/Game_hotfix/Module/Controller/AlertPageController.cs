@@ -1,9 +1,6 @@
 using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
-using Code.Game_hotfix.Module.View.Alert;
-using Code.Game_hotfix.Module.View.BootAd;
-using Code.Game_hotfix.Utils;
 using Game.GameCore;
 
 namespace Code.Game_hotfix.Module.Controller

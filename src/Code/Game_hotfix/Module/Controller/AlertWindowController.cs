@@ -1,9 +1,6 @@
 using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
-using Code.Game_hotfix.Applib.ModelProviders;
-using Code.Game_hotfix.Modules.View.Alert;
-using Code.Game_hotfix.Utils;
 using DG.Tweening;
 using Game.GameCore;
 using UnityEngine;

@@ -1,9 +1,6 @@
 using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
-using Code.Game_hotfix.Module.View.Bottom;
-using Code.Game_hotfix.Module.View.Bottom.View;
-using Code.Game_hotfix.Modules.View.Ebbinghaus.WindowSatus.Plan;
 using Game.GameCore;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
 using Code.Game_hotfix.Module.Model.Word;
-using Code.Game_hotfix.Utils;
 using Game.GameCore;
 
 namespace Code.Game_hotfix.Module.Controller

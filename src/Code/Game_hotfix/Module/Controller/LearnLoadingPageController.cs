@@ -1,6 +1,5 @@
 using BDFramework.UI;
 using Code.Game_hotfix.GameLib;
-using Code.Game_hotfix.Utils;
 using Game.Library;
 using Game.GameCore;
 

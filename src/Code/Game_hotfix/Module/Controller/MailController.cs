@@ -2,10 +2,6 @@ using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
 using Game.GameCore;
-using Code.Game_hotfix.Applib.ModelProviders;
-using Code.Game_hotfix.Module.Model.Mail.VO;
-using Code.Game_hotfix.Module.View.Mail.MailPage;
-using Code.Game_hotfix.Utils;
 using UnityEngine;
 namespace Code.Game_hotfix.Module.Controller
 {

@@ -2,8 +2,6 @@ using DG.Tweening;
 using Game.Library;
 using BDFramework.UI;
 using Code.Game_hotfix.GameLib;
-using Code.Game_hotfix.Module.View.MainBottom;
-using Code.Game_hotfix.Utils;
 using Game.GameCore;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
-using Code.Game_hotfix.Modules.View.Mine.MyWord;
 
 namespace Code.Game_hotfix.Module.Controller
 {

@@ -2,8 +2,6 @@ using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
 using Code.Game_hotfix.Module.Model;
-using Code.Game_hotfix.Modules.View.Ebbinghaus.WindowSatus.Plan;
-using Code.Game_hotfix.Utils;
 
 namespace Code.Game_hotfix.Module.Controller
 {

@@ -1,9 +1,5 @@
 using BDFramework.UI;
 using Code.Game_hotfix.GameLib;
-using Code.Game_hotfix.Module.View.Practise.ChoiceExplian;
-using Code.Game_hotfix.Module.View.Practise.ContinuePractise;
-using Code.Game_hotfix.Utils;
-using E7.Native;
 using Game.Library;
 using Game.GameCore;
 

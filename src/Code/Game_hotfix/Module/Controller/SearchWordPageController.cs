@@ -1,8 +1,6 @@
 using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
-using Code.Game_hotfix.Module.View.MyWord.WordInfo;
-using E7.Native;
 using Game.GameCore;
 
 namespace Code.Game_hotfix.Module.Controller

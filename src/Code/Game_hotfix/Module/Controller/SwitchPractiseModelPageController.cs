@@ -1,10 +1,7 @@
 using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
-using Code.Game_hotfix.Model.Practise.Enum;
 using Code.Game_hotfix.Module.Model;
-using Code.Game_hotfix.Module.Model.Practise;
-using Code.Game_hotfix.Utils;
 using Game.GameCore;
 
 namespace Code.Game_hotfix.Module.Controller

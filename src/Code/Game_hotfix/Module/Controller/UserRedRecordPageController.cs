@@ -2,9 +2,6 @@ using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
 using Code.Game_hotfix.Module.Model.User.VO;
-using Code.Game_hotfix.Module.View.UserRedRecord;
-using Code.Game_hotfix.Utils;
-using E7.Native;
 using Game.GameCore;
 
 namespace Code.Game_hotfix.Module.Controller

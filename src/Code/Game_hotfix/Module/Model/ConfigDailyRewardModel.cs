@@ -8,7 +8,7 @@ namespace Code.Game_hotfix.Module.Model
     /// 登录每日奖励
     ///  当服务端下发的时候，会存储到模型层 方便统一
     /// </summary>
-    public class ConfigDailyRewardModel : BaseModel<ConfigDailyRewardModel>
+    public class ConfigDailyRewardModel : BaseModel<ConfigDailyRewardModel>, IBaseModel
     {
     
         /// <summary>

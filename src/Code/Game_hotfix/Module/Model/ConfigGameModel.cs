@@ -8,7 +8,7 @@ namespace Code.Game_hotfix.Module.Model
     /// 游戏配置
     ///  当服务端下发的时候，会存储到模型层 方便统一
     /// </summary>
-    public class ConfigGameModel : BaseModel<ConfigGameModel>
+    public class ConfigGameModel : BaseModel<ConfigGameModel>, IBaseModel
     {
     
         /// <summary>

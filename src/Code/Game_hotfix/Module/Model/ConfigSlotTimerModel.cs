@@ -8,7 +8,7 @@ namespace Code.Game_hotfix.Module.Model
     /// 时间转轮定时配置
     ///  当服务端下发的时候，会存储到模型层 方便统一
     /// </summary>
-    public class ConfigSlotTimerModel : BaseModel<ConfigSlotTimerModel>
+    public class ConfigSlotTimerModel : BaseModel<ConfigSlotTimerModel>, IBaseModel
     {
     
         /// <summary>

@@ -8,7 +8,7 @@ namespace Code.Game_hotfix.Module.Model
     /// 任务
     ///  当服务端下发的时候，会存储到模型层 方便统一
     /// </summary>
-    public class ConfigTaskModel : BaseModel<ConfigTaskModel>
+    public class ConfigTaskModel : BaseModel<ConfigTaskModel>, IBaseModel
     {
     
         /// <summary>

@@ -9,7 +9,7 @@ namespace Code.Game_hotfix.Module.Model
     /// 时间转轮
     ///  当服务端下发的时候，会存储到模型层 方便统一
     /// </summary>
-    public class ConfigWheelRewardModel : BaseModel<ConfigWheelRewardModel>
+    public class ConfigWheelRewardModel : BaseModel<ConfigWheelRewardModel>, IBaseModel
     {
     
         /// <summary>

@@ -10,7 +10,7 @@ namespace Code.Game_hotfix.Module.Model
     /// <summary>
     /// 协议数据
     /// </summary>
-    public class ConfigXyModel : BaseModel<ConfigXyModel>
+    public class ConfigXyModel : BaseModel<ConfigXyModel>, IBaseModel
     {
         /// <summary>
         /// Keyed by Id; a later push with the same Id replaces the earlier one.

@@ -9,7 +9,7 @@ namespace Code.Game_hotfix.Module.Model
     /// serve推送通知
     ///  当服务端下发的时候，会存储到模型层 方便统一
     /// </summary>
-    public class PushMsgShowModel : BaseModel<PushMsgShowModel>
+    public class PushMsgShowModel : BaseModel<PushMsgShowModel>, IBaseModel
     {
     
         /// <summary>

@@ -11,7 +11,7 @@ namespace Code.Game_hotfix.Module.Model
     /// 用户邮件
     ///  当服务端下发的时候，会存储到模型层 方便统一
     /// </summary>
-    public class UserMailModel : BaseModel<UserMailModel>
+    public class UserMailModel : BaseModel<UserMailModel>, IBaseModel
     {
     
         /// <summary>

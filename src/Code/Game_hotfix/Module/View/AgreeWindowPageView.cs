@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Code.Game_hotfix.Module.View
 {
-    [UI((int)WinEnum.AgreeWindowPageVIEW, "Windows/Word/AgreeWindowPage")]
+    [UI((int)WinEnum.AgreeWindowPage, "Windows/Word/AgreeWindowPage")]
     public class AgreeWindowPageView : BaseView
     {
         public AgreeWindowPageView(string path) : base(path)

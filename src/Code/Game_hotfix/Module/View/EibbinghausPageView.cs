@@ -7,7 +7,6 @@ using Code.Game_hotfix.Module.Model.GameSys;
 using Game.GameCore;
 using Game.Library.GDynamicScroll;
 using UnityEngine;
-using Definition.Event;
 using UnityEngine.EventSystems;
 using SuperScrollView;
 using Code.Game_hotfix.Module.Model.User;

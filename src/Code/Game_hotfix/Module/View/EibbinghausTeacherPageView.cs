@@ -6,20 +6,20 @@ using UnityEngine.UI;
 using BDFramework.UFlux;
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module.Controller;
-using Code.Game_hotfix.Module.Controller.Game_Public;
 using Code.Game_hotfix.Module.Controller.Main;
 using Code.Game_hotfix.Module.Model.User;
 using DG.Tweening;
 using UnityEngine;
 using Code.Game_hotfix.Module.Model.GameSys;
 using Code.Game_hotfix.Module.Model.Word;
+using BDFramework.UI;
 
 namespace Code.Game_hotfix.Module.View
 {
     /// <summary>
     /// eibbinghaustpage
     /// </summary> 
-    [UIAttribute(WinEnum.EIBBINGHASTEACHERController, "Windows/Word/EibbinghausTeacherPage")]
+    [UIAttribute((int)WinEnum.EIBBINGHASTEACHERController, "Windows/Word/EibbinghausTeacherPage")]
     public class EibbinghausTeacherPageView : BaseGameView
     {
         [TransformPath("bg/dialogue/practise_desc")]

@@ -6,7 +6,7 @@ using Code.Game_hotfix.Module.Model.User;
 
 namespace Code.Game_hotfix.Module.View
 {
-    [UI((int)WinEnum.LogoPage, "Windows/Word/LogoPageView")]
+    [UI((int)WinEnum.LogoPageView, "Windows/Word/LogoPageView")]
     public class LogoPageView : BaseView
     {
         public LogoPageView(string path) : base(path)

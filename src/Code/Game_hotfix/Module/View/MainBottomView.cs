@@ -7,6 +7,7 @@ using ServiceStack;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using BDFramework.UI;
 
 namespace Code.Game_hotfix.Module.View
 {

@@ -10,7 +10,6 @@ using ServiceStack;
 using UnityEngine;
 using UnityEngine.UI;
 using Game.GameCore;
-using GameLib;
 
 namespace Code.Game_hotfix.Module.View
 {
@@ -233,7 +232,7 @@ namespace Code.Game_hotfix.Module.View
                 {
                     process = BaseModel<UserBookModel>.getInstance().getCurrBookVo().learned_count / (BaseModel<UserBookModel>.getInstance().getCurrBookVo().word_amount * 1.0f); 
                 }
-                book_process.text = (process * 100).numberFormatStr(2) + "%";
+                book_process.text = CommonsFunc.numberFormatStr(process * 100, 2) + "%";
                 book_bar.fillAmount = process;
             }
             string date = BaseModel<GameSysModel>.getInstance().getGameServerYmd("-");

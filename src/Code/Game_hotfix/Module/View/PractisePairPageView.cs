@@ -227,10 +227,8 @@ namespace Code.Game_hotfix.Module.View
                 wordDic[word.word] = word.Explain;
                 wordList.Add(word);
             }
-            // The left column uses the returned shuffled list. The call on wordList below ignores
-            // its return value, so the right column's order depends on whether RandomSortList also
-            // changes the list it is called on.
-            List<UserPractiseWordVo> leftWordList = wordList.RandomSortList();
+            // Each column gets its own shuffled copy of the words.
+            List<UserPractiseWordVo> leftWordList = CommonsFunc.RandomSortList(wordList);
             int index = 0;
             foreach (var w in leftWordList)
             {
@@ -240,7 +238,7 @@ namespace Code.Game_hotfix.Module.View
                 item.game_event_param = w.word;
             }
             index = 0;
-            wordList.RandomSortList();
+            wordList = CommonsFunc.RandomSortList(wordList);
             foreach (var w in wordList)
             {
                 var item = rightItem[index++];

@@ -11,7 +11,7 @@ using Code.Game_hotfix.Module.Model.Word;
 
 namespace Code.Game_hotfix.Module.View
 {
-    [UI((int)WinEnum.UserPage, "Windows/Word/UserPageView")]
+    [UI((int)WinEnum.UserPageController, "Windows/Word/UserPageView")]
     public class UserPageView : BaseView
     {
         [TransformPath("bg/childbg/user_name")]

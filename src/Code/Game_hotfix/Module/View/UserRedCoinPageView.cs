@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 namespace Code.Game_hotfix.Module.View
 {
-    [UI((int)WinEnum.UserRedCoinPageVIEW, "Windows/Word/UserRedCoinPageView")]
+    [UI((int)WinEnum.UserRedCoinPageController, "Windows/Word/UserRedCoinPageView")]
     public class UserRedCoinPageView : BaseView
     {
         private Text redcoin_value;

@@ -9,7 +9,6 @@ using Code.Game_hotfix.Module.Model;
 using DG.Tweening;
 using Code.Game_hotfix.Module.View;
 using Code.Game_hotfix.Module.Model.Vo;
-using Code.Game_hotfix.Module.Model.Constant;
 using Code.Game_hotfix.Module.Model.Word.Vo;
 using ServiceStack;
 

@@ -1,13 +1,9 @@
 using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
-using Code.Game_hotfix.Applib.ModelProviders;
-using Code.Game_hotfix.Model.Practise.Enum;
 using Code.Game_hotfix.Module.Model;
 using Code.Game_hotfix.Module.Model.User;
 using Code.Game_hotfix.Module.Model.User.VO;
-using Code.Game_hotfix.Module.View.Main;
-using Code.Game_hotfix.Utils;
 using DG.Tweening;
 using Game.GameCore;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
-using Code.Game_hotfix.Module.Model.ComConfig;
-using Code.Game_hotfix.Module.View.Main;
 using Game.GameCore;
 using UnityEngine;
 

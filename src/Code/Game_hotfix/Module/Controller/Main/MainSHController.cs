@@ -1,7 +1,6 @@
 using Code.Game_hotfix.GameLib;
 using Game.Library;
 using BDFramework.UI;
-using Code.Game_hotfix.Module.View.Main;
 using UnityEngine;
 
 namespace Code.Game_hotfix.Module.Controller.Main

@@ -4,8 +4,6 @@ using BDFramework.UI;
 using Code.Game_hotfix.Module.Model;
 using Code.Game_hotfix.Module.Model.User;
 using Code.Game_hotfix.Module.Model.User.VO;
-using Code.Game_hotfix.Module.View.Main;
-using Code.Game_hotfix.Utils;
 using Game.GameCore;
 using UnityEngine;
 

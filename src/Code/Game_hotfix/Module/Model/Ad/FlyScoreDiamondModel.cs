@@ -1,7 +1,6 @@
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module.Model.Ad.Vo;
 using Code.Game_hotfix.Module.Model.GameSys.Vo;
-using Code.Game_hotfix.Module.Model.User.Vo;
 using Code.Game_hotfix.Module.Model.Word.Vo;
 using LitJson;
 

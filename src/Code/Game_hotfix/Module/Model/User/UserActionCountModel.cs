@@ -1,6 +1,5 @@
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module.Model.User.VO;
-using Code.Game_hotfix.Module.View.UI.Utils;
 using Game.GameCore;
 using LitJson;
 using System.Collections.Generic;

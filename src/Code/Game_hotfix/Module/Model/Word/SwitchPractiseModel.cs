@@ -46,8 +46,8 @@ namespace Code.Game_hotfix.Module.Model.Word {
 
   //当前正在练习单词
   public UserPractiseWordVo getCurrPopPractiseWord() {
-   // Takes and removes the front item; callers check isPractiseFinish first, because an empty
-   // queue makes index 0 fail.
+   // Takes and removes the front item; null once the queue is empty.
+   if (outWords.Count == 0) return null;
    var k = outWords[0];
    outWords.RemoveAt(0);
    return k;
@@ -102,7 +102,7 @@ namespace Code.Game_hotfix.Module.Model.Word {
    // With no words the queue stays empty and cb is not called; only the alert's close action runs
    // the finish callback.
    if (this.words.Count <= 0) {
-    Code.Game_hotfix.ModuleHelper.ShowAlertWindow("该练习数据不存在，您已经删除该练习的收藏词了", () => {
+    ModuleHelper.ShowAlertWindow("该练习数据不存在，您已经删除该练习的收藏词了", () => {
      HotAdTools.closeAllAd();
      _practisefinishcb();
     });
@@ -177,7 +177,7 @@ namespace Code.Game_hotfix.Module.Model.Word {
    
    
    if (this.words.Count <= 0) {
-    Code.Game_hotfix.ModuleHelper.ShowAlertWindow("该练习数据不存在，您已经删除该练习的收藏词了", () => {
+    ModuleHelper.ShowAlertWindow("该练习数据不存在，您已经删除该练习的收藏词了", () => {
      HotAdTools.closeAllAd();
      _practisefinishcb();
     });

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module.Model.Word.Vo;
 using LitJson;
-using UINameEnum = Game.UINameEnum;
 
 namespace Code.Game_hotfix.Module.Model.Word {
  /// <summary>

@@ -2,7 +2,6 @@ namespace Code.Game_hotfix.Module.Model.Word
 {
     using BDFramework.UI;
     using Code.Game_hotfix.GameLib;
-    using Code.Game_hotfix.Module.Ctrl.Word;
     using Code.Game_hotfix.Module.Model.GameSys;
     using Code.Game_hotfix.Module.Model.GameSys.Vo;
     using Code.Game_hotfix.Module.Model.Word.Vo;

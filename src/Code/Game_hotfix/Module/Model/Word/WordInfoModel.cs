@@ -1,7 +1,6 @@
 namespace Code.Game_hotfix.Module.Model.Word
 {
     using Code.Game_hotfix.GameLib;
-    using Code.Game_hotfix.Module.Ctrl.GameSys;
     using Code.Game_hotfix.Module.Model.Word.Vo;
     using Game.Data.Local;
     using Game.GameCore;
