@@ -8,6 +8,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
     }
 
     public enum KeyCode { Escape }
