@@ -21,7 +21,7 @@ namespace Host
                     {
                         case "": break;
                         case "show": Console.Write(d.Show()); break;
-                        case "click": d.Click(a[1]); break;
+                        case "click": d.Click(string.Join(" ", a, 1, a.Length - 1)); break;
                         case "input": d.Input(a[1], a.Length > 2 ? a[2] : ""); break;
                         case "wait": d.Wait(float.Parse(a[1], CultureInfo.InvariantCulture)); break;
                         case "key" when a.Length > 1 && a[1] == "escape": d.Escape(); break;
