@@ -126,8 +126,9 @@ namespace Code.Game_hotfix.Module.View
             AddEventListener("CLICK_TO_COLLECT_WORD",
                 o =>
                 {
-                    // After the server call the visible row and the tab counts are redrawn; the
-                    // row is looked up by word, so it must have been drawn once already.
+                    // After the server call the visible row and the tab counts are redrawn. The word
+                    // page's collect button sends the same key with no word: that one is not ours.
+                    if (!wordRowDic.ContainsKey(o.ToString())) return;
                     BaseModel<UserCollectWordModel>.getInstance().API_addOrRemoveCollectWord(o.ToString(), () =>
                     {
                         updateRows(wordRowDic[o.ToString()], o.ToString());

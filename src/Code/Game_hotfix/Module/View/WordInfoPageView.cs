@@ -68,6 +68,7 @@ namespace Code.Game_hotfix.Module.View
                 centence_text.text = wordInfo.centence;
             }
             note_text.text = wordInfo.note;
+            updateCollectBtn();
         }
 
         /// <summary>
