@@ -178,8 +178,8 @@ namespace Code.Game_hotfix.Module.View
             }
 
             // When every pair in this round is matched, control moves on to the next practice
-            // step.
-            if (leftItem.Count <= 0 && rightItem.Count <= 0)
+            // step; the buttons a short round left unused stay hidden and do not count.
+            if (!leftItem.Exists(b => b.gameObject.activeSelf))
             {
                 SwitchPractiseModelPageView.continnueCurrPracicePage();
             }
