@@ -69,7 +69,7 @@ namespace GameServer
                 {
                     string body = new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd();
                     lock (State)
-                        answer = Answer(Call.Fields(body, req.ContentType));
+                        answer = Answer(Call.Fields(body));
                 }
             }
             catch (Exception e)

@@ -1,11 +1,10 @@
-// Stand-in of the game's server: the wire format. A request is a POST of form fields (url-encoded,
-// multipart or a JSON object); the answer is a JSON array of {action_key, action_data} rows.
+// Stand-in of the game's server: the wire format. A request is a POST of url-encoded form fields, as
+// the client's HttpClient sends them; the answer is a JSON array of {action_key, action_data} rows.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Encodings.Web;
 using System.Text.Json;
-using System.Text.RegularExpressions;
 using System.Web;
 
 namespace GameServer
@@ -62,33 +61,13 @@ namespace GameServer
             Add(key, data);
         }
 
-        /// <summary>The form fields of a request body, by its content type.</summary>
-        public static Dictionary<string, string> Fields(string body, string contentType)
+        /// <summary>The url-encoded form fields of a request body.</summary>
+        public static Dictionary<string, string> Fields(string body)
         {
             var f = new Dictionary<string, string>();
-            contentType = contentType ?? "";
-            if (contentType.Contains("json"))
-            {
-                foreach (var p in JsonDocument.Parse(body).RootElement.EnumerateObject())
-                    f[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText();
-            }
-            else if (contentType.Contains("multipart"))
-            {
-                string boundary = Regex.Match(contentType, "boundary=\"?([^\";]+)").Groups[1].Value;
-                foreach (var part in body.Split("--" + boundary))
-                {
-                    int start = part.IndexOf("\r\n\r\n");
-                    var name = Regex.Match(part, "name=\"([^\"]*)\"");
-                    if (start >= 0 && name.Success)
-                        f[name.Groups[1].Value] = part.Substring(start + 4, Math.Max(0, part.Length - start - 6));
-                }
-            }
-            else
-            {
-                var q = HttpUtility.ParseQueryString(body);
-                foreach (string k in q.AllKeys.Where(k => k != null))
-                    f[k] = q[k];
-            }
+            var q = HttpUtility.ParseQueryString(body);
+            foreach (string k in q.AllKeys.Where(k => k != null))
+                f[k] = q[k];
             return f;
         }
     }
