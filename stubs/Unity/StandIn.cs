@@ -21,7 +21,7 @@ namespace UnityEngine
         // frame's coroutines and tweens; Time.deltaTime is fixedDeltaTime meanwhile, as in a FixedUpdate.
         public static event Action FixedUpdate;
 
-        public static string ResourcesRoot { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        public static string ResourcesRoot { get; } = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static bool QuitRequested { get; internal set; }
         public static bool Busy => tweens.Count > 0 || coroutines.Count > 0;
 
@@ -48,18 +48,6 @@ namespace UnityEngine
                 if (!c.Next()) coroutines.Remove(c);
             foreach (var t in tweens.ToArray())
                 if (t.Tick(dt)) tweens.Remove(t);
-        }
-
-        public static void Reset()
-        {
-            tweens.Clear();
-            coroutines.Clear();
-            keysUp.Clear();
-            keysPressed.Clear();
-            QuitRequested = false;
-            FixedUpdate = null;
-            fixedRan = true;
-            Time.deltaTime = Time.time = fixedDue = 0;
         }
 
         // Runs the routine to its first yield at once, as Unity does; the rest runs in Step.
