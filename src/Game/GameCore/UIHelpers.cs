@@ -1,3 +1,4 @@
+// UniClipboard here is a stand-in of the system clipboard plug-in: the copied text is only kept in memory.
 using UnityEngine;
 using UnityEngine.UI;
 
