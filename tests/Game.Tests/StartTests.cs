@@ -53,13 +53,25 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Denying_quits() => Isolated(nameof(Deny));
-
-    public static void Deny()
+    public void Denying_quits_and_the_next_start_asks_again_with_the_box_unticked()
     {
-        var d = Start();
+        var dir = NewDir();
+        Isolated(nameof(Deny), dir);
+        Isolated(nameof(AskedAgain), dir);
+    }
+
+    public static void Deny(string dir)
+    {
+        var d = Start(dir);
         d.Click("AgreeWindowPageView/btn_deny");
         Assert.True(d.Quit);
+    }
+
+    public static void AskedAgain(string dir)
+    {
+        var s = Start(dir).Show();
+        Assert.Contains("== AgreeWindowPageView", s);
+        Assert.Contains("btn_agree: 我已阅读并同意 [CLICK_TO_AGREE_XY 0]\n", s);
     }
 
     [Fact]

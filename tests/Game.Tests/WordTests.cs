@@ -143,6 +143,7 @@ public class WordTests : GameTest
         Assert.Contains("bg/desc: 确定删除该错词吗?", d.Show());
         d.Click("AlertPageView/bg/btn_ok");
         Assert.Equal("cold", Rows(d));
+        Assert.Contains("btn_6/count: 1", d.Show());
         Assert.Equal(new[] { "cold" }, ServerState.Users.Single().Errors.Single().Words);
     }
 

@@ -82,8 +82,8 @@ namespace Code.Game_hotfix.Module.View
 						break;
 				}
 				btn_agree.showSelectStatus(status);
-				BaseModel<UserModel>.getInstance().setAgreeYHXY("1");
-				BaseModel<UserModel>.getInstance().setAgreeYSXY("1");
+				BaseModel<UserModel>.getInstance().setAgreeYHXY(status ? "1" : "0");
+				BaseModel<UserModel>.getInstance().setAgreeYSXY(status ? "1" : "0");
 				if (status)
 				{
 					Debug.Log("not first init");

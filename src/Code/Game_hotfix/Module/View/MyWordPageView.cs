@@ -143,8 +143,9 @@ namespace Code.Game_hotfix.Module.View
                         BaseModel<UserErrorWordModel>.getInstance().API_deleteWord(o.ToString(), () =>
                         {
                             // Reloads the whole current list so the deleted word disappears and
-                            // the row indexes shift.
+                            // the row indexes shift, and redraws the tab counts.
                             updateWordList(currlistType);
+                            updateTitleBtnWordCount();
                         });
                     }, null, "", "", "", false);
                 });
