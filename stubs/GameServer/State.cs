@@ -11,7 +11,7 @@ namespace GameServer
     public sealed class Word
     {
         public int Id;
-        public string Text, Prounce, Explain;
+        public string Text, Prounce, Explain, Centence;
     }
 
     /// <summary>A word book over the dictionary ids FirstId..LastId.</summary>
@@ -75,7 +75,7 @@ namespace GameServer
         public State(string wordsFile)
         {
             Words = File.ReadLines(wordsFile).Skip(1).Where(l => l.Trim() != "").Select(l => l.Split('\t'))
-                .Select(f => new Word { Id = int.Parse(f[0]), Text = f[1], Prounce = f[2], Explain = f[3] }).ToList();
+                .Select(f => new Word { Id = int.Parse(f[0]), Text = f[1], Prounce = f[2], Explain = f[3], Centence = f[4] }).ToList();
             int n = Words.Count / 3;
             Books = new List<Book>
             {

@@ -103,7 +103,7 @@ namespace GameServer
             var w = c.State.FindWord(text);
             c.Add("WORD_INFO", new
             {
-                id = w?.Id ?? 0, word = text, explain = w?.Explain ?? "", more_explain = "", pronounce = w?.Prounce ?? "", centence = "",
+                id = w?.Id ?? 0, word = text, explain = w?.Explain ?? "", more_explain = "", pronounce = w?.Prounce ?? "", centence = w?.Centence ?? "",
                 note = c.User.Notes.TryGetValue(text, out var note) ? note : "",
             });
         }

@@ -38,7 +38,7 @@ public class WordTests : GameTest
         var d = LogIn();
         OpenFromSearch(d, "apple");
         var s = d.Show();
-        foreach (var t in new[] { "word_infos/word: apple", "pronounce: /ˈæpl/", "explain_text: n. 苹果", "btn_collect: 收藏 [CLICK_TO_COLLECT_WORD]\n" })
+        foreach (var t in new[] { "word_infos/word: apple", "pronounce: /ˈæpl/", "explain_text: n. 苹果", "centence_text: I eat an apple every day.", "btn_collect: 收藏 [CLICK_TO_COLLECT_WORD]\n" })
             Assert.Contains(t, s);
         d.Click(Note + "btn_note_write");
         d.Input(Note + "note_field", "red fruit");
