@@ -22,9 +22,10 @@ namespace GameServer
         public State State { get; }
 
         /// <param name="wordsFile">the dictionary data; null for ConfigLocalBookWords.tsv beside the program</param>
-        public Server(string wordsFile = null)
+        /// <param name="stateFile">the file the users are kept in, loaded if it exists; null to keep them in memory only</param>
+        public Server(string wordsFile = null, string stateFile = null)
         {
-            State = new State(wordsFile ?? Path.Combine(AppContext.BaseDirectory, "ConfigLocalBookWords.tsv"));
+            State = new State(wordsFile ?? Path.Combine(AppContext.BaseDirectory, "ConfigLocalBookWords.tsv"), stateFile);
         }
 
         /// <summary>Starts listening on http://127.0.0.1:port/ (0 = a free port) and returns the port.</summary>
@@ -69,7 +70,10 @@ namespace GameServer
                 {
                     string body = new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd();
                     lock (State)
+                    {
                         answer = Answer(Call.Fields(body));
+                        State.Save();
+                    }
                 }
             }
             catch (Exception e)

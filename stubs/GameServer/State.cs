@@ -1,9 +1,10 @@
 // Stand-in of the game's server: the dictionary words, the books over them, and each user's
-// state, all kept in memory.
+// state, kept in memory and, when a state file is named, in that file (JSON).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -71,8 +72,20 @@ namespace GameServer
         /// <summary>The server's clock, in local time.</summary>
         public Func<DateTime> Now = () => DateTime.Now;
         long lastId;
+        /// <summary>The file holding the users and the id counter (null: memory only), and its last written text.</summary>
+        readonly string stateFile;
+        string saved;
 
-        public State(string wordsFile)
+        /// <summary>What the state file holds.</summary>
+        sealed class Saved
+        {
+            public List<User> Users;
+            public long LastId;
+        }
+
+        static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
+
+        public State(string wordsFile, string stateFile = null)
         {
             Words = File.ReadLines(wordsFile).Skip(1).Where(l => l.Trim() != "").Select(l => l.Split('\t'))
                 .Select(f => new Word { Id = int.Parse(f[0]), Text = f[1], Prounce = f[2], Explain = f[3], Centence = f[4] }).ToList();
@@ -83,6 +96,24 @@ namespace GameServer
                 new Book { Id = 2, Name = "初中词汇", Key = "junior", Order = "初中", AnotherOrder = "1", FirstId = Words[n].Id, LastId = Words[2 * n - 1].Id },
                 new Book { Id = 3, Name = "高中词汇", Key = "senior", Order = "高中", AnotherOrder = "0", FirstId = Words[2 * n].Id, LastId = Words[Words.Count - 1].Id },
             };
+            this.stateFile = stateFile;
+            if (stateFile != null && File.Exists(stateFile))
+            {
+                saved = File.ReadAllText(stateFile);
+                var s = JsonSerializer.Deserialize<Saved>(saved, Json);
+                Users.AddRange(s.Users);
+                lastId = s.LastId;
+            }
+        }
+
+        /// <summary>Writes the users and the id counter to the state file if they changed since the last write.</summary>
+        public void Save()
+        {
+            if (stateFile == null) return;
+            string text = JsonSerializer.Serialize(new Saved { Users = Users, LastId = lastId }, Json);
+            if (text == saved) return;
+            File.WriteAllText(stateFile, text);
+            saved = text;
         }
 
         public string Today => Now().ToString("yyyyMMdd");

@@ -66,6 +66,9 @@ public abstract class GameTest
     /// <summary>The server's state (seed it before Start; it runs requests under lock(State)).</summary>
     public static State ServerState => (server ??= new Server()).State;
 
+    /// <summary>Serves a GameServer that keeps its users in file (call before Start).</summary>
+    public static void KeepUsersIn(string file) => server = new Server(stateFile: file);
+
     /// <summary>Starts the program as user uid with prefs and database in dir (default: a new folder), against
     /// url (default: the GameServer).</summary>
     public static Driver Start(string dir = null, string uid = "tester", bool idle = true, string url = null)

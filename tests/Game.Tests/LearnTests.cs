@@ -137,6 +137,41 @@ public class LearnTests : GameTest
     }
 
     [Fact]
+    public void What_was_learned_is_there_after_the_server_restarts_on_its_state_file()
+    {
+        var dir = NewDir();
+        Isolated(nameof(LearnAndStop), dir);
+        Isolated(nameof(LogInAgain), dir);
+    }
+
+    public static void LearnAndStop(string dir)
+    {
+        KeepUsersIn(Path.Combine(dir, "server.json"));
+        var d = LogIn(dir);
+        d.Click(Book + "btn_change_book");
+        d.Click(Plan + "ScrollView/Viewport/Content/base_row(Clone)");
+        d.Click(Book + "btn_change_count");
+        d.Input(Count + "childbg/InputField", "3");
+        d.Click(Count + "btn_ok");
+        d.Click(Book + "btn_learn");
+        d.Click("LearnLoadingPageView/bg/btn_enter");
+        for (int i = 0; i < 3; i++)
+            d.Click("LearnPageView/btn_next");
+        d.Click("FinishPageView/bg/btn_continue");
+        Assert.Contains("learned/value: 3", d.Show());
+    }
+
+    public static void LogInAgain(string dir)
+    {
+        KeepUsersIn(Path.Combine(dir, "server.json"));
+        var d = Start(dir);
+        d.Click("LoginView/bg/bottom_bg/btn_login");
+        var s = d.Show();
+        Assert.Contains("book_name: 小学词汇", s);
+        Assert.Contains("learned/value: 3", s);
+    }
+
+    [Fact]
     public void Leaving_mid_way_asks_first_and_saves_nothing() => Isolated(nameof(Leave));
 
     public static void Leave()
