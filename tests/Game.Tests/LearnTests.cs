@@ -87,13 +87,13 @@ public class LearnTests : GameTest
         Assert.Equal(10, ServerState.Users.Single().DailyLearnCount);
     }
 
-    static Host.Driver LearnFrom(int pos, int count)
+    static Host.Driver LearnFrom(int pos, int count, string dir = null)
     {
         var u = ServerState.Login("tester");
         u.CurrentBook = 1;
         u.LearnPos[1] = pos;
         u.DailyLearnCount = count;
-        return LogIn();
+        return LogIn(dir);
     }
 
     [Fact]
@@ -147,12 +147,7 @@ public class LearnTests : GameTest
     public static void LearnAndStop(string dir)
     {
         KeepUsersIn(Path.Combine(dir, "server.json"));
-        var d = LogIn(dir);
-        d.Click(Book + "btn_change_book");
-        d.Click(Plan + "ScrollView/Viewport/Content/base_row(Clone)");
-        d.Click(Book + "btn_change_count");
-        d.Input(Count + "childbg/InputField", "3");
-        d.Click(Count + "btn_ok");
+        var d = LearnFrom(0, 3, dir);
         d.Click(Book + "btn_learn");
         d.Click("LearnLoadingPageView/bg/btn_enter");
         for (int i = 0; i < 3; i++)
