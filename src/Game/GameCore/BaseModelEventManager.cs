@@ -21,6 +21,12 @@ namespace Game.GameCore
             add(key, listener);
         }
 
+        public static void removeEventListen<T>(string key, Action<T> listener)
+        {
+            List<Delegate> list;
+            if (listeners.TryGetValue(key, out list)) list.Remove(listener);
+        }
+
         public static void Dispatch<T>(string key, T value)
         {
             List<Delegate> list;

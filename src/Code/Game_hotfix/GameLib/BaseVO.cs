@@ -51,20 +51,29 @@ namespace Code.Game_hotfix.GameLib
 						else if (baseType.GetProperty(propName).PropertyType == typeof(BigInteger))
 						{
 
-							 
-							val = Convert.ChangeType( ((BigInteger)double.Parse(tempVal)).ToString(), baseType.GetProperty(propName).PropertyType);
+							// Parsed as a whole, so big values keep every digit.
+							val = BigInteger.Parse(tempVal, System.Globalization.NumberStyles.Float);
 						}
 						else if (baseType.GetProperty(propName).PropertyType == typeof(int))
 						{
 							
 							val = Convert.ChangeType(((int)double.Parse(tempVal)).ToString(), baseType.GetProperty(propName).PropertyType);
 						}
-						else if (baseType.GetProperty(propName).PropertyType == typeof(JsonData) || baseType.GetProperty(propName).PropertyType == typeof(List<int>)
-							|| baseType.GetProperty(propName).PropertyType == typeof(List<string>)) {
-							// JSON and list properties receive the raw JsonData node without
-							// conversion, so the property type must accept that object or the set
-							// fails and is logged.
+						else if (baseType.GetProperty(propName).PropertyType == typeof(JsonData)) {
+							// JSON properties receive the raw JsonData node without conversion.
 							val = item.Value;
+						}
+						else if (baseType.GetProperty(propName).PropertyType == typeof(List<int>))
+						{
+							var list = new List<int>();
+							for (int i = 0; i < item.Value.Count; i++) list.Add((int)double.Parse(item.Value[i].ToString()));
+							val = list;
+						}
+						else if (baseType.GetProperty(propName).PropertyType == typeof(List<string>))
+						{
+							var list = new List<string>();
+							for (int i = 0; i < item.Value.Count; i++) list.Add(item.Value[i].ToString());
+							val = list;
 						}
 						else
 						{

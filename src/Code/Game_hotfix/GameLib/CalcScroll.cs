@@ -88,6 +88,7 @@ namespace Code.Game_hotfix.GameLib
                 sequence.Append(item.DOAnchorPosY(pos.y - 500f, 0.01f));
                 sequence.Append(item.DOAnchorPosY(pos.y, 0.1f + c_item * 0.1f));
 
+                c_item++;
                 d_item++;
             }
 
@@ -190,8 +191,8 @@ namespace Code.Game_hotfix.GameLib
                 if (isDt)
                 {
                     Sequence sequence = DOTween.Sequence();
-                    sequence.Append(items.DOAnchorPosY(pos.y - 500f - firstHightGap + bottomGap, 0.01f));
-                    sequence.Append(items.DOAnchorPosY(pos.y - firstHightGap + bottomGap, 0.1f + row_index * 0.1f));
+                    sequence.Append(items.DOAnchorPosY(pos.y - 500f, 0.01f));
+                    sequence.Append(items.DOAnchorPosY(pos.y, 0.1f + row_index * 0.1f));
                 }
 
                 col_index++;
@@ -243,8 +244,8 @@ namespace Code.Game_hotfix.GameLib
 
                 if (isAutoMove)
                 {
-                    sequence.Append(items.DOAnchorPosY(pos.y - 500f - firstHightGap, 0.01f));
-                    sequence.Append(items.DOAnchorPosY(pos.y - firstHightGap, perAutomoveTime + row_index * perAutomoveTime));
+                    sequence.Append(items.DOAnchorPosY(pos.y - 500f, 0.01f));
+                    sequence.Append(items.DOAnchorPosY(pos.y, perAutomoveTime + row_index * perAutomoveTime));
                 }
 
                 col_index++;
@@ -254,7 +255,7 @@ namespace Code.Game_hotfix.GameLib
         public static void updateScrollContextHorizontal(Vector2 gridSize, float gap, List<RectTransform> rows, RectTransform contextArea)
         {
             //计算容器大小
-            Vector2 contextSize = getContextSize(rows.Count, gridSize.x, gridSize.y, gap, rows.Count);
+            Vector2 contextSize = rows.Count == 0 ? Vector2.zero : getContextSize(rows.Count, gridSize.x, gridSize.y, gap, rows.Count);
             //装载容器大小调整
             contextArea.sizeDelta = new Vector2(contextSize.x, contextSize.y);
             var cols = rows.Count;

@@ -82,9 +82,9 @@ namespace Code.Game_hotfix.GameLib
 				sumWeight += item.Value;
 				weightSums[item.Key] = sumWeight;
 			}
-			// Range is inclusive, so the roll can equal sumWeight and match no range; that case
-			// falls back to the first key. An empty dictionary throws at First().
-			var win_val = CommonsFunc.Range(0, sumWeight);
+			// Range is inclusive, so the roll stops at sumWeight - 1 and always falls in a range
+			// while the total is positive. An empty dictionary throws at First().
+			var win_val = CommonsFunc.Range(0, sumWeight - 1);
 			foreach(var item in weightSums)
             {
 				if (win_val < item.Value)
@@ -192,9 +192,8 @@ namespace Code.Game_hotfix.GameLib
         public static void doTweenMovePath(Transform xx, Vector3 startPos, Vector3 middlePos, Vector3 targetPos, Action  cb, float duration = 0.3f)
         {
             Vector3[] path = new Vector3[3]; 
-            // The start position is set in world space, but the path is played with DOLocalPath,
-            // which treats the points as local positions.
-            xx.transform.position = startPos;
+            // The points are local positions, as DOLocalPath plays them.
+            xx.transform.localPosition = startPos;
             path[0] = startPos;
             path[1] = middlePos;
             path[2] = targetPos;
@@ -247,8 +246,8 @@ namespace Code.Game_hotfix.GameLib
         #region Num 
         private static string bigToShortConver(double goldaa, int countZ) {
 
-			// The "{0:n}" format always adds two decimals, so the string length includes ".00".
-			var goldaaStr = string.Format("{0:n}", goldaa).Replace(",", "");
+			// "{0:n0}" gives the whole digits only, so the string length is the digit count.
+			var goldaaStr = string.Format("{0:n0}", goldaa).Replace(",", "");
 			int gapIndex = goldaaStr.ToString().Length - countZ;
 			if (goldaaStr.ToString().Length % 3 == 0)
 			{
@@ -265,9 +264,9 @@ namespace Code.Game_hotfix.GameLib
       
 		//数字转金币人民币单位，金币较小显示为K,M,B 
 		public static string userShortGoldNum(double gold) {
-			var goldaaStr = string.Format("{0:n}", gold).Replace(",", "");
-			// Group count comes from a string length that includes ".00", which shifts the suffix
-			// thresholds; above 16 groups the plain number is returned.
+			var goldaaStr = string.Format("{0:n0}", gold).Replace(",", "");
+			// Group count comes from the digit count: 1000 is the first "a" amount; above 16 groups
+			// the plain number is returned.
 			int zeroCountN = goldaaStr.ToString().Length / 3;
 			zeroCountN = goldaaStr.ToString().Length % 3 > 0 ? zeroCountN : zeroCountN - 1;
 			switch (zeroCountN)
@@ -386,9 +385,8 @@ namespace Code.Game_hotfix.GameLib
 				return new Vector2(Screen.width / print_screen_height, GameConfig.BASE_HEIGHT);
 			}
 		}
-		public static string setTextColor(string str, string color = "#ff00ff") {
-			// A "#" is already added here, so callers should pass the colour without one; the
-			// default "#ff00ff" comes out as "##ff00ff".
+		public static string setTextColor(string str, string color = "ff00ff") {
+			// A "#" is already added here, so callers should pass the colour without one.
 			return "<color=\"#" + color + "\">" + str + "</color>";
 		}
 
@@ -429,21 +427,20 @@ namespace Code.Game_hotfix.GameLib
 		{
 			float length = 1;  //物体最后移动的位移长度
 			Vector2 posOffset = Vector2.zero;
-			// The % operator keeps the sign, so a negative angle stays negative and skips the
-			// 0/90/180/270 cases; it goes through the trigonometric path instead.
-			angle %= 360;
+			// The angle is brought into [0, 360), so a negative multiple of 90 takes its case too.
+			angle = (angle % 360 + 360) % 360;
 			if (angle % 90 == 0) {
                 switch ((int)angle)
                 {
-					//水平方向移动
+					//水平方向移动 (0 points toward -x, as in the trigonometric path and Angle())
 					case 0:
-						posOffset = new Vector2(length, 0);
+						posOffset = new Vector2(-length, 0);
 						break;
 					case 90:
 						posOffset = new Vector2(0, length);
 						break; 
 					case 180:
-						posOffset = new Vector2(-length, 0);
+						posOffset = new Vector2(length, 0);
 						break;
 					case 270:
 						posOffset = new Vector2(0, -length);

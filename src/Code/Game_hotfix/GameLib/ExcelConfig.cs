@@ -57,22 +57,22 @@ namespace Code.Game_hotfix.GameLib
         }
         /// <summary>
         /// Prefix match: "ab" becomes "field like 'ab%'". The groupby text is appended after the
-        /// condition, and the limit is always 100 whatever count is passed.
+        /// condition, and at most count rows are returned.
         /// </summary>
         public List<ExcelClass> like<ExcelClass>(string field,string val, int count = 50,string groupby = "") where ExcelClass : new()
         {
             string sql = field + " like '" + escapeSql(val) + "%'";
                      
-            return SqliteHelper.DB.GetTableRuntime().Where(sql + " " + groupby).Limit(100).FromAll<ExcelClass>("*");
+            return SqliteHelper.DB.GetTableRuntime().Where(sql + " " + groupby).Limit(count).FromAll<ExcelClass>("*");
         }
         /// <summary>
-        /// Substring match ("%val%"); the same fixed limit of 100 applies and count is not used.
+        /// Substring match ("%val%"); at most count rows are returned.
         /// </summary>
         public List<ExcelClass> likeBetween<ExcelClass>(string field,string val, int count = 50, string groupby = "") where ExcelClass : new()
         {
             string sql = field + " like '%" + escapeSql(val) + "%'";
 
-            return SqliteHelper.DB.GetTableRuntime().Where(sql + " " + groupby).Limit(100).FromAll<ExcelClass>("*");
+            return SqliteHelper.DB.GetTableRuntime().Where(sql + " " + groupby).Limit(count).FromAll<ExcelClass>("*");
         }
         public List<ExcelClass> select<ExcelClass>(string field, int val) where ExcelClass : new()
         {

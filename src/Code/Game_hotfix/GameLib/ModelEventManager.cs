@@ -43,7 +43,7 @@ namespace Code.Game_hotfix.GameLib
 
         public static void RemoveEventListner(string key, Action<JsonData> listener)
         {
-            BaseModelEventManager.addEventListen(key, listener);
+            BaseModelEventManager.removeEventListen(key, listener);
         }
     }
 }

@@ -90,9 +90,12 @@ namespace Code.Game_hotfix.GameLib
 			}
 			if (ctrls.ContainsKey(module_key) && ctrls[module_key].isCloseOtherModule)
 			{
-				// CloseAllModule also covers this module, which starts its close animation; that
-				// animation may finish after show has run.
-				CloseAllModule();
+				// This module was closed above; closing it again here would start its close
+				// animation, which could finish after show and close it.
+				foreach (var item in ctrls)
+				{
+					if (item.Key != module_key) closeModule(item.Key);
+				}
 			}
 			if (ctrls.ContainsKey(module_key))
 			{ 

@@ -22,6 +22,11 @@ namespace Code.Game_hotfix.Module.Model.ConfigAd.Vo
         /// <param name="datas"></param>
         public static ConfigAdVo roundAdConfig(Dictionary<string, ConfigAdVo> datas)
         {
+            // With no config pushed yet there is nothing to pick: an empty config comes back.
+            if (datas.Count == 0)
+            {
+                return new ConfigAdVo();
+            }
             Dictionary<string, int> dummy = new Dictionary<string, int>();
             foreach (var item in datas)
             {
