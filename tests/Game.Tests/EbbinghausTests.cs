@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Code.Game_hotfix.GameLib;
+using Code.Game_hotfix.Module.Model.GameSys;
 using Code.Game_hotfix.Module.Model.User;
 using GameServer;
 using Xunit;
@@ -86,6 +88,28 @@ public class EbbinghausTests : GameTest
         LogIn();
         var due = BaseModel<UserEbbinghausLearnModel>.getInstance().getEibbingNeedPlayUnits(Day(0));
         Assert.Equal(new[] { 1, 2, 7, 30, 60, 90, 180, 4 }.Select(k => "-" + Day(k)), due);
+    }
+
+    [Fact]
+    public void The_next_date_is_the_next_calendar_day_west_of_utc()
+    {
+        var tz = Environment.GetEnvironmentVariable("TZ");
+        // TimeZone.CurrentTimeZone keeps its own copy of the zone, apart from TimeZoneInfo's cache.
+        void Zone(string id)
+        {
+            Environment.SetEnvironmentVariable("TZ", id);
+            TimeZoneInfo.ClearCachedData();
+            typeof(TimeZone).GetMethod("ResetTimeZone", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+        Zone("America/New_York");
+        try
+        {
+            Assert.Equal(20240321, BaseModel<GameSysModel>.getInstance().makeNextDate("20240320", 1));
+        }
+        finally
+        {
+            Zone(tz);
+        }
     }
 
     [Fact]

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BDFramework.UI;
 using Code.Game_hotfix.GameLib;
+using Code.Game_hotfix.Module.View;
 using Code.Game_hotfix.Module.Model.Word;
 using GameServer;
 using Host;
@@ -100,6 +102,9 @@ public class PractiseTests : GameTest
         s = d.Show();
         Assert.Contains("pratice1/curr_learn_desc: 当日新学<size=38><color=\"yellow\">1</color></size>个单词", s);
         Assert.DoesNotContain("pratice2", s);
+        // The same popup then given a day with both lists shows both panels again.
+        ((MainBottomView) ModuleManager.GetWindow(WinEnum.MainBottomWin)).showThisDayInfo("2024-03-15");
+        Assert.Contains("pratice2/curr_learn_desc: 当日收藏<size=38><color=\"yellow\">2</color></size>个单词", d.Show());
         d.Click("MainBottomView/mask");
         d.Click("MainPageView/bg/book_bg/btn_restudy");
         s = d.Show();
@@ -141,6 +146,10 @@ public class PractiseTests : GameTest
         Assert.Equal(new[] { "apple", "bag", "ball", "bank" }, seen.OrderBy(w => w));
         d.Click(page + "btn_know");
         Finish(d);
+        // A word of the local table goes back into the queue for re-practise.
+        var model = BaseModel<SwitchPractiseModel>.getInstance();
+        model.setRepractise(first);
+        Assert.False(model.isPractiseFinish());
     }
 
     [Fact]

@@ -4,6 +4,9 @@ using System.Linq;
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module;
 using Code.Game_hotfix.Module.Model.Ad;
+using Game.GameCore;
+using Game.Library;
+using LitJson;
 using Xunit;
 
 // Issue 9: the user page, the red-coin pages and the ads.
@@ -192,6 +195,9 @@ public class UserTests : GameTest
         lock (ServerState)
             Assert.Single(u.AdWatches);
         Assert.Equal(1, calls);
+        // Close-window ad info is kept when its show flag is set.
+        ModelEventManager.DispatchEvent("DATA_CheckCloseWinAdShowINFO", JsonMapper.ToObject("{\"is_show_closewin_ad\":1,\"show_ad_type\":\"full\"}"));
+        Assert.Equal("full", ads.checkShowCloseWinAd()?.show_ad_type);
     }
 
     [Fact]
@@ -204,8 +210,11 @@ public class UserTests : GameTest
         u.LearnPos[1] = 0;
         var d = LogIn();
         Assert.Contains("显示开屏广告", log.ToString());
+        int banners = 0;
+        GameEventManager.AddMainThreadEventListener("SEND_AD_INFO", o => banners += ((AdInfo) o).adType == "BannerAd" ? 1 : 0);
         d.Click("MainPageView/bg/book_bg/btn_learn");
         Assert.Contains("== LearnLoadingPageView", d.Show());
+        Assert.Equal(1, banners);
         int closed = 0;
         HotAdTools.showFullScreenAd(o => closed++);
         HotAdTools.showHalfScreenAd();

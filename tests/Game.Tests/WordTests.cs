@@ -43,6 +43,7 @@ public class WordTests : GameTest
         d.Click(Note + "btn_note_write");
         d.Input(Note + "note_field", "red fruit");
         d.Click(Note + "btn_note_save");
+        Assert.Null(d.Find(Info + "input_modal"));
         d.Click(Info + "btn_collect");
         s = d.Show();
         Assert.Contains("note_text: red fruit", s);
@@ -152,9 +153,19 @@ public class WordTests : GameTest
 
     public static void Practise()
     {
-        ServerState.Record(ServerState.Login("tester").Errors, "20240303").Words.AddRange(new[] { "cold", "early" });
+        var u = ServerState.Login("tester");
+        ServerState.Record(u.Errors, "20240303").Words.AddRange(new[] { "cold", "early" });
+        ServerState.Record(u.Learned, "20240303").Words.Add("apple");
         var d = LogIn();
         d.Click("BottomView/bottom/btn_3");
+        // From the learned tab, left as opened, the practise comes back to that tab.
+        d.Click("MyWordPageView/btn_practise");
+        d.Click("SwitchPractiseModelPageView/bottom_bg/btn_model_1");
+        d.Click("LearnLoadingPageView/bg/btn_enter");
+        d.Click("PractiseMemoryPageView/btn_know");
+        d.Click("PractiseMemoryPageView/btn_know");
+        d.Click("FinishPageView/bg_practise/btn_continue");
+        Assert.Equal("apple", Rows(d));
         d.Click("MyWordPageView/top/btn_4");
         d.Click("MyWordPageView/btn_practise");
         Assert.Contains("bg/desc: 当前没有收藏词", d.Show());

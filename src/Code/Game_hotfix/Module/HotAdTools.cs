@@ -95,6 +95,7 @@ namespace Code.Game_hotfix.Module
             else
             {
                 UnityEngine.Debug.LogError("这里no显示");
+                return;
             }
 
 

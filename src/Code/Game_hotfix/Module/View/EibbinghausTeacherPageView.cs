@@ -113,9 +113,10 @@ namespace Code.Game_hotfix.Module.View
                         ModuleManager.OpenModule(WinEnum.EIBBINGHASTEACHERController);
                     });
 
-                    // Clearing the list stops a second tap from reusing a stale date before the
-                    // reopen.
+                    // Clearing the list and greying the button stop a second tap from reusing a
+                    // stale date before the reopen.
                     needPractiseDates.Clear();
+                    btn_start_practise.setGray();
                 });
 
         });

@@ -197,11 +197,13 @@ namespace Code.Game_hotfix.Module.View
 						{
 
 						});
+						btn_login.gameObject.SetActive(true);
 						return;
 					}
 					else
 					{
 						GromoreFunctionScript.Instance.checkDevicePermission();
+						btn_login.gameObject.SetActive(true);
 						return;
 					}
 				}

@@ -34,6 +34,8 @@ namespace Code.Game_hotfix.Module.View
         Text null_desc;
         [TransformPath("bg/exists/btn_enter")]
         GameButton btn_enter;
+        // Where the two panels sit before one of them is centred.
+        Vector3 pratice1Pos, pratice2Pos;
         public MainBottomView(string path) : base(path)
         {
 
@@ -65,13 +67,16 @@ namespace Code.Game_hotfix.Module.View
             {
                 exists.gameObject.SetActive(true);
                 null_desc.gameObject.SetActive(false);
+                pratice1.gameObject.SetActive(true);
+                pratice2.gameObject.SetActive(true);
+                pratice1.transform.localPosition = pratice1Pos;
+                pratice2.transform.localPosition = pratice2Pos;
 
                 pratice1.transform.Find("curr_learn_desc").GetComponent<Text>().text = "当日新学<size=38><color=\"yellow\">" + practise1.Count + "</color></size>个单词";
                 pratice2.transform.Find("curr_learn_desc").GetComponent<Text>().text = "当日收藏<size=38><color=\"yellow\">" + practise2.Count + "</color></size>个单词";
             }
             // When only one list has words, the other panel is hidden and the remaining one is
-            // moved to x = 0 so it sits centred. The opposite panel is never re-enabled here, so
-            // the result depends on the state left by an earlier call.
+            // moved to x = 0 so it sits centred; both are shown at their places again above.
             if (practise1.Count > 0 && practise2.Count <= 0)
             {
                 pratice2.gameObject.SetActive(false);
@@ -88,6 +93,8 @@ namespace Code.Game_hotfix.Module.View
         public override void Init()
         {
             base.Init();
+            pratice1Pos = pratice1.transform.localPosition;
+            pratice2Pos = pratice2.transform.localPosition;
 
             AddEventListener(MainBottomWinEvt.CLICK_TO_CLOSE_MAIN_BOTTOM_WIN, o =>
             {

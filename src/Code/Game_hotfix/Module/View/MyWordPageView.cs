@@ -45,7 +45,7 @@ namespace Code.Game_hotfix.Module.View
         [TransformPath("btn_practise")]
         private GameButton btn_practise;
 
-        private string curr_type_objstr = "";
+        private string curr_type_objstr = "1";
         private List<string> wordlist = new List<string>();
         private string currlistType = "0";
         private bool isInit = true;
@@ -131,7 +131,9 @@ namespace Code.Game_hotfix.Module.View
                     if (!wordRowDic.ContainsKey(o.ToString())) return;
                     BaseModel<UserCollectWordModel>.getInstance().API_addOrRemoveCollectWord(o.ToString(), () =>
                     {
-                        updateRows(wordRowDic[o.ToString()], o.ToString());
+                        // A row recycled for another word meanwhile is left as it is.
+                        if (wordRowDic[o.ToString()].transform.Find("word").GetComponent<Text>().text == o.ToString())
+                            updateRows(wordRowDic[o.ToString()], o.ToString());
                         updateTitleBtnWordCount();
                     });
                 });
@@ -210,10 +212,10 @@ namespace Code.Game_hotfix.Module.View
                     var wordBase = ExcelConfig.getInstance().selectOne<ConfigLocalBookWords>("word", word);
                     // An empty meaning is not cached, so the row shows an empty text and the
                     // button stays hidden until the row is redrawn.
+                    wordRowDic[word].transform.Find("explain").GetComponent<Text>().text = wordBase.explain;
                     if (wordBase.explain != "")
                     {
                         wordsExplain[word] = wordBase.explain;
-                        wordRowDic[word].transform.Find("explain").GetComponent<Text>().text = wordBase.explain;
                     }
                 }
             }

@@ -98,9 +98,8 @@ namespace Code.Game_hotfix.Module.View
 
                 item.GetComponent<GameButton>().game_event_param =
                     $"{_book.Id}";
-                // Rows are keyed by book name, so two books with the same name keep only the last
-                // row in the layout, while both clones remain in the scene.
-                rects[_book.book_name] = item.GetComponent<RectTransform>();
+                // Rows are keyed by book id, so two books with the same name both keep their row.
+                rects[$"{_book.Id}"] = item.GetComponent<RectTransform>();
                 item.gameObject.SetActive(true);
             }
 

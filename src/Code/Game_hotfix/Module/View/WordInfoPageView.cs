@@ -72,15 +72,13 @@ namespace Code.Game_hotfix.Module.View
         }
 
         /// <summary>
-        /// True shows the write button; false shows the save button and raises the input modal. The
-        /// modal is only ever switched on here, never off.
+        /// True shows the write button and lowers the input modal; false shows the save button and
+        /// raises the input modal.
         /// </summary>
         public void showNoteWriteBtn(bool isShow){
             btn_note_write.gameObject.SetActive(isShow);
             btn_note_save.gameObject.SetActive(!isShow);
-            if (!isShow) { 
-                input_modal.gameObject.SetActive(true);
-            }
+            input_modal.gameObject.SetActive(!isShow);
         }
 
 

@@ -48,6 +48,7 @@ namespace Code.Game_hotfix.Module.Model.Ad
         public override void updateCommandData(JsonData obj)
         {
             WatchAdVo tmp = new WatchAdVo();
+            tmp.initData(obj);
             if (tmp.is_show_closewin_ad == 0)
             { 
                 return;

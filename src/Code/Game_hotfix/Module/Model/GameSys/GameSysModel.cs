@@ -252,7 +252,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
             var tMonth = int.Parse((date[4].ToString() + date[5].ToString()).ToString());
             var tDay = int.Parse((date[6].ToString() + date[7].ToString()).ToString());
 
-            var start = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(tYear, tMonth, tDay));
+            // The date is already a local calendar date, so it is not converted.
+            var start = new DateTime(tYear, tMonth, tDay);
             var tdt = start.AddSeconds((gapDay * (60*60 *24)));
             return long.Parse(tdt.ToString("yyyyMMdd"));
         }

@@ -83,13 +83,12 @@ namespace Code.Game_hotfix.Module.Model.User
         }
 
         /// <summary>
-        /// Because getCurrBookVo never returns null, the null check always passes; with no current
-        /// book both ids default to 0 and this returns true.
+        /// getCurrBookVo never returns null; with no current book (an empty vo) this returns false.
         /// </summary>
         public bool isFinishLearnWithTHisBook()
         {
             UserBookVo curBook = getCurrBookVo();
-            if (curBook != null)
+            if (curBook.curr_flag == 1)
             {
                 if (curBook.curr_learn_id == curBook.last_word_id)
                 {

@@ -72,12 +72,14 @@ namespace Code.Game_hotfix.Module.Model.Word {
 
   //重新添加练习单词到练习队尾
   public void setRepractise(string word) {
-   // A word is only re-queued if its meaning came from the server; words known only from the local
-   // table are not added back.
-   if (datas.ContainsKey(word)) {
+   // The meaning comes from the local word table, else from the server's answer; a word with
+   // neither is not added back.
+   ConfigLocalBookWords data = BaseModel<WordInfoModel>.getInstance().getExplainInfo(word);
+   if (data != null || datas.ContainsKey(word)) {
     var _k = new UserPractiseWordVo();
     _k.word = word;
-    _k.explain = datas[word].explain;
+    _k.explain = data != null ? data.explain : datas[word].explain;
+    if (data != null) _k.pronouence = data.prounce;
     outWords.Add(_k);
    }
   }
