@@ -92,10 +92,7 @@ namespace Code.Game_hotfix.GameLib
 			{
 				// This module was closed above; closing it again here would start its close
 				// animation, which could finish after show and close it.
-				foreach (var item in ctrls)
-				{
-					if (item.Key != module_key) closeModule(item.Key);
-				}
+				CloseAllModule(module_key);
 			}
 			if (ctrls.ContainsKey(module_key))
 			{ 
@@ -105,11 +102,11 @@ namespace Code.Game_hotfix.GameLib
 			}
 		}
 
-		public void CloseAllModule()
+		public void CloseAllModule(WinEnum? except = null)
 		{ 
 			foreach (var item in ctrls)
 			{
-				closeModule(item.Key);
+				if (item.Key != except) closeModule(item.Key);
 			}
 		}
 		/// <summary>
