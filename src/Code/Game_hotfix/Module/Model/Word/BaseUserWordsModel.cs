@@ -124,12 +124,12 @@ namespace Code.Game_hotfix.Module.Model.Word {
   }
   
   private string isExistsLearnTime(string date,int afterDay) {
-   var k = BaseModel<GameSysModel>.getInstance().makeNextDate(date,afterDay).ToString();
-   if (learnDateInfos.ContainsKey(k)) {
-    if (learnDateInfos[k] == false) {
+   var learnDate = BaseModel<GameSysModel>.getInstance().makeNextDate(date,afterDay).ToString();
+   if (learnDateInfos.ContainsKey(learnDate)) {
+    if (learnDateInfos[learnDate] == false) {
      return "0";
     }else{
-     return "-" + k;
+     return "-" + learnDate;
     }
    }
    return "0";
@@ -145,11 +145,11 @@ namespace Code.Game_hotfix.Module.Model.Word {
   /// </summary>
   public NeedPractiseDateClass makeNeedPractiseInfo(string date,int day_flag) {
    date = CommonsFunc.dateFormat(date, "");
-   var _obj = new NeedPractiseDateClass();
-    _obj.first_add_date = date;
-    _obj.need_practise_date = BaseModel<GameSysModel>.getInstance().makeNextDate(date, 2).ToString();
-    _obj.need_practise_day_flag = 2 ;
-    return _obj;
+   var _info = new NeedPractiseDateClass();
+    _info.first_add_date = date;
+    _info.need_practise_date = BaseModel<GameSysModel>.getInstance().makeNextDate(date, 2).ToString();
+    _info.need_practise_day_flag = 2 ;
+    return _info;
    
   }
 
@@ -163,35 +163,35 @@ namespace Code.Game_hotfix.Module.Model.Word {
   }
   
   public override void updateCommandData(JsonData obj) {
-   UserLearnWordVo k=new UserLearnWordVo();
-   k.initData(obj);
+   UserLearnWordVo vo=new UserLearnWordVo();
+   vo.initData(obj);
    // An existing record is updated in place, so references held elsewhere see the new values.
-   if (this.words.ContainsKey(k.id)) {
-    this.words[k.id].initData(obj);
+   if (this.words.ContainsKey(vo.id)) {
+    this.words[vo.id].initData(obj);
    } else {
-    this.words[k.id] = k;
+    this.words[vo.id] = vo;
    }
 
-   if (!learnDateInfos.ContainsKey(k.first_learn_time)) {
-    learnDateInfos[k.first_learn_time] = true;
+   if (!learnDateInfos.ContainsKey(vo.first_learn_time)) {
+    learnDateInfos[vo.first_learn_time] = true;
    }
    
    if (min_date == "") {
-    min_date = k.first_learn_time;
+    min_date = vo.first_learn_time;
    }
 
    if (max_date == "") {
-    max_date = k.first_learn_time;
+    max_date = vo.first_learn_time;
    }
 
    // Dates are compared as integers, which works because yyyyMMdd orders the same as the calendar;
    // a value that is not a number throws.
-   if (int.Parse(k.first_learn_time) < int.Parse(min_date)) {
-    min_date = k.first_learn_time;
+   if (int.Parse(vo.first_learn_time) < int.Parse(min_date)) {
+    min_date = vo.first_learn_time;
    }
 
-   if (int.Parse(k.first_learn_time) > int.Parse(max_date)) {
-    max_date = k.first_learn_time;
+   if (int.Parse(vo.first_learn_time) > int.Parse(max_date)) {
+    max_date = vo.first_learn_time;
    }
   }
 

@@ -16,9 +16,9 @@ namespace Code.Game_hotfix.Module.Model.Word {
   }
 
   public override void updateCommandData(JsonData obj) {
-   BookInfoVo k=new BookInfoVo();
-   k.initData(obj);
-   datas[k.id] = k;
+   BookInfoVo vo=new BookInfoVo();
+   vo.initData(obj);
+   datas[vo.id] = vo;
   }
 
   /// <summary>
