@@ -48,9 +48,9 @@ namespace Code.Game_hotfix.Module.Model.Word {
   public UserPractiseWordVo getCurrPopPractiseWord() {
    // Takes and removes the front item; null once the queue is empty.
    if (outWords.Count == 0) return null;
-   var k = outWords[0];
+   var practiseWord = outWords[0];
    outWords.RemoveAt(0);
-   return k;
+   return practiseWord;
   }
 
   public override void initDataListener() {
@@ -58,9 +58,9 @@ namespace Code.Game_hotfix.Module.Model.Word {
   }
 
   public override void updateCommandData(JsonData obj) {
-   var _k=new WordInfoVo();
-   _k.initData(obj);
-   datas[_k.word] = _k; //临时存储
+   var _info=new WordInfoVo();
+   _info.initData(obj);
+   datas[_info.word] = _info; //临时存储
   }
 
   //当前练习单词的数量 给ui用
@@ -76,11 +76,11 @@ namespace Code.Game_hotfix.Module.Model.Word {
    // neither is not added back.
    ConfigLocalBookWords data = BaseModel<WordInfoModel>.getInstance().getExplainInfo(word);
    if (data != null || datas.ContainsKey(word)) {
-    var _k = new UserPractiseWordVo();
-    _k.word = word;
-    _k.explain = data != null ? data.explain : datas[word].explain;
-    if (data != null) _k.pronouence = data.prounce;
-    outWords.Add(_k);
+    var _item = new UserPractiseWordVo();
+    _item.word = word;
+    _item.explain = data != null ? data.explain : datas[word].explain;
+    if (data != null) _item.pronouence = data.prounce;
+    outWords.Add(_item);
    }
   }
 
