@@ -17,10 +17,10 @@ namespace Code.Game_hotfix.Module.Model.Word {
   }
 
   public override void updateCommandData(JsonData obj) {
-   UserBookLearnWordsVo _k=new UserBookLearnWordsVo();
-   _k.initData(obj);
+   UserBookLearnWordsVo _vo=new UserBookLearnWordsVo();
+   _vo.initData(obj);
    // Entries are appended, so a new session calls API_StartLearn first to clear the list.
-   datas.Add(_k);
+   datas.Add(_vo);
   }
   
   private int index;
@@ -34,13 +34,13 @@ namespace Code.Game_hotfix.Module.Model.Word {
   }
 
   public UserBookLearnWordsVo getCurrWord() {
-   UserBookLearnWordsVo k = null;
+   UserBookLearnWordsVo currWord = null;
    // Returns null once the list is used up; the index only advances when a word is returned.
    if (datas.Count > index) {
-    k = datas[index];
+    currWord = datas[index];
     index += 1;
    }
-   return k;
+   return currWord;
   }
   
   public void API_StartLearn(System.Action cb) {
@@ -57,16 +57,16 @@ namespace Code.Game_hotfix.Module.Model.Word {
    } else {
     var lastUrl = "Word/add_learn_word";
     Hashtable postParam = new Hashtable();
-    string _str = "";
+    string _words = "";
     
     long learnId=0;
     foreach (var _item in this.datas) {
      // Words are sent with a trailing bar, e.g. "a|b|"; curr_learn_id is the id of the last entry.
-     _str += _item.word + "|";
+     _words += _item.word + "|";
      learnId = _item.id;
     }
 
-    postParam.Add("word", _str); 
+    postParam.Add("word", _words); 
     postParam.Add("curr_learn_id", learnId);
     // The list is cleared before the request is sent, so it is empty even if the request fails.
     datas.Clear();
