@@ -20,8 +20,8 @@ namespace Code.Game_hotfix.Module.Model.Word {
   /// Checks all dates, so a word collected on any day counts.
   /// </summary>
   public bool isExistsWord(string word) {
-   foreach (var k in this.words) {
-    if (k.Value.Words.Contains(word)) {
+   foreach (var record in this.words) {
+    if (record.Value.Words.Contains(word)) {
      return true;
     }
    }
@@ -29,8 +29,8 @@ namespace Code.Game_hotfix.Module.Model.Word {
   }
 
   public bool isCollectWord(string word){
-   foreach (var k in this.words) {
-    if (k.Value.Words.Contains(word)) {
+   foreach (var record in this.words) {
+    if (record.Value.Words.Contains(word)) {
      return true;
     }
    }
@@ -40,9 +40,9 @@ namespace Code.Game_hotfix.Module.Model.Word {
   
   public List<string> allCollectWOrd() {
    List<string> _words = new List<string>();
-   foreach (var k in this.words) {
+   foreach (var record in this.words) {
     // Union removes duplicates, so a word collected on several dates appears once.
-    _words = Enumerable.ToList( Enumerable.Union(_words,k.Value.Words));
+    _words = Enumerable.ToList( Enumerable.Union(_words,record.Value.Words));
    }
    return _words;
   }

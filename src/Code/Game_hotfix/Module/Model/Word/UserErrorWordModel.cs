@@ -42,9 +42,9 @@ namespace Code.Game_hotfix.Module.Model.Word {
 
   public List<string> allTestErrorWord() {
    List<string> _words = new List<string>();
-   foreach (var k in this.words) {
+   foreach (var record in this.words) {
     // Union removes duplicates, so a word missed on several dates appears once.
-    _words = Enumerable.ToList( Enumerable.Union(_words,k.Value.Words));
+    _words = Enumerable.ToList( Enumerable.Union(_words,record.Value.Words));
    }
    return _words;
   }
