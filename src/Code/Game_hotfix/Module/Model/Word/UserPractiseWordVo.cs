@@ -22,11 +22,11 @@ namespace Code.Game_hotfix.Module.Model.Word {
    get {
     // Splits on the ASCII semicolon first and only tries the full-width one when the ASCII split
     // gives a single part.
-    var _exlpains = this.explain.Split(';');
-    if (_exlpains.Length <= 1) {
-     _exlpains = this.explain.Split('；');
+    var _explains = this.explain.Split(';');
+    if (_explains.Length <= 1) {
+     _explains = this.explain.Split('；');
     }
-     string _str = this.replaceExplainX(_exlpains[0]);
+     string _str = this.replaceExplainX(_explains[0]);
      // Latin letters are removed after trimming, and the 20-character limit counts what is left.
      _str = Regex.Replace(_str, "[a-zA-Z]", "", RegexOptions.IgnoreCase);
      if (_str.Length > 20) {
