@@ -150,29 +150,29 @@ namespace Code.Game_hotfix.Module.Model.User
            
             BaseUserEbbinghausVo retData = new BaseUserEbbinghausVo();
 
-            Dictionary<string, string> ebPlanLean = new Dictionary<string, string>();
+            Dictionary<string, string> localPlan = new Dictionary<string, string>();
             switch (ebtype)
             {
                 case 1:
-                    ebPlanLean = Code.Game_hotfix.GameLib.BaseModel<UserLearnWordsModel>.getInstance().isExistsPractiseWithThisDay(date);
+                    localPlan = Code.Game_hotfix.GameLib.BaseModel<UserLearnWordsModel>.getInstance().isExistsPractiseWithThisDay(date);
                     break;
                 case 2:
-                    ebPlanLean = Code.Game_hotfix.GameLib.BaseModel<UserCollectWordModel>.getInstance().isExistsPractiseWithThisDay(date);
+                    localPlan = Code.Game_hotfix.GameLib.BaseModel<UserCollectWordModel>.getInstance().isExistsPractiseWithThisDay(date);
                     break;
                 default:
                     break;
             }
             
 
-            retData.unit1 = getStatus("unit1", date, ebPlanLean);
-            retData.unit2 = getStatus("unit2", date, ebPlanLean);
-            retData.unit4 = getStatus("unit4", date, ebPlanLean);
-            retData.unit7 = getStatus("unit7", date, ebPlanLean);
-            retData.unit15 = getStatus("unit15", date, ebPlanLean);
-            retData.unit30 = getStatus("unit30", date, ebPlanLean);
-            retData.unit60 = getStatus("unit60", date, ebPlanLean);
-            retData.unit90 = getStatus("unit90", date, ebPlanLean);
-            retData.unit180 = getStatus("unit180", date, ebPlanLean);
+            retData.unit1 = getStatus("unit1", date, localPlan);
+            retData.unit2 = getStatus("unit2", date, localPlan);
+            retData.unit4 = getStatus("unit4", date, localPlan);
+            retData.unit7 = getStatus("unit7", date, localPlan);
+            retData.unit15 = getStatus("unit15", date, localPlan);
+            retData.unit30 = getStatus("unit30", date, localPlan);
+            retData.unit60 = getStatus("unit60", date, localPlan);
+            retData.unit90 = getStatus("unit90", date, localPlan);
+            retData.unit180 = getStatus("unit180", date, localPlan);
 
             retData.practice_date = date;
             return retData;
@@ -182,9 +182,9 @@ namespace Code.Game_hotfix.Module.Model.User
         /// </summary>
         /// <param name="keyName"></param>
         /// <param name="date"></param>
-        /// <param name="xx"></param>
+        /// <param name="localPlan"></param>
         /// <returns></returns>
-        private string getStatus(string keyName,string date, Dictionary<string,string> xx)
+        private string getStatus(string keyName,string date, Dictionary<string,string> localPlan)
         {
             if (datas.ContainsKey(date) && datas[date].getFieldValue(keyName) != "" && datas[date].getFieldValue(keyName) != "0")
             {
@@ -192,9 +192,9 @@ namespace Code.Game_hotfix.Module.Model.User
             }
             else
             {
-                if (int.Parse((xx[keyName]).ToString()) < 0)
+                if (int.Parse((localPlan[keyName]).ToString()) < 0)
                 {
-                    return xx[keyName];
+                    return localPlan[keyName];
                 }
                 return "0";
             }
@@ -202,15 +202,15 @@ namespace Code.Game_hotfix.Module.Model.User
 
         public override void updateCommandData(JsonData obj)
         {
-            BaseUserEbbinghausVo tmp = new BaseUserEbbinghausVo();
-            tmp.initData(obj);
-            if (datas.ContainsKey(tmp.practice_date))
+            BaseUserEbbinghausVo vo = new BaseUserEbbinghausVo();
+            vo.initData(obj);
+            if (datas.ContainsKey(vo.practice_date))
             {
-                datas[tmp.practice_date].initData(obj);
+                datas[vo.practice_date].initData(obj);
             }
             else
             {
-                datas[tmp.practice_date] = tmp;
+                datas[vo.practice_date] = vo;
             }
         }
     }

@@ -24,13 +24,13 @@ namespace Code.Game_hotfix.Module.Model.User
         public override void updateCommandData(JsonData obj)
         {
 
-            UserActionCountVo tmp = new UserActionCountVo();
-            tmp.initData(obj);
-            if (!datas.ContainsKey(tmp.flag_id))
+            UserActionCountVo vo = new UserActionCountVo();
+            vo.initData(obj);
+            if (!datas.ContainsKey(vo.flag_id))
             {
-                datas[tmp.flag_id] = new Dictionary<string, UserActionCountVo>();
+                datas[vo.flag_id] = new Dictionary<string, UserActionCountVo>();
             }
-            datas[tmp.flag_id][tmp.key_type] = tmp;
+            datas[vo.flag_id][vo.key_type] = vo;
         }
 
 
