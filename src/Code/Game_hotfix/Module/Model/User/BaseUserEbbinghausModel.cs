@@ -192,7 +192,7 @@ namespace Code.Game_hotfix.Module.Model.User
             }
             else
             {
-                if (int.Parse((localPlan[keyName]).ToString()) < 0)
+                if (int.Parse(localPlan[keyName]) < 0)
                 {
                     return localPlan[keyName];
                 }
