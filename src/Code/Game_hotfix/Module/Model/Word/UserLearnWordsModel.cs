@@ -23,11 +23,11 @@ namespace Code.Game_hotfix.Module.Model.Word
             int ret = 0;
             string currentDay = GameSysModel.getInstance().getGameServerYmd().ToString();
             currentDay = CommonsFunc.dateFormat(currentDay,"");
-            foreach(var i in this.words)
+            foreach(var record in this.words)
             {
-                if(i.Value.first_learn_time == currentDay)
+                if(record.Value.first_learn_time == currentDay)
                 {
-                    ret += i.Value.Words.Count;
+                    ret += record.Value.Words.Count;
                 }
             }
             return ret;
@@ -40,9 +40,9 @@ namespace Code.Game_hotfix.Module.Model.Word
         public List<string> allLearnedWord()
         {
             var ret = new List<string>();
-            foreach(KeyValuePair<long,UserLearnWordVo> i in this.words)
+            foreach(KeyValuePair<long,UserLearnWordVo> record in this.words)
             {
-                ret = ret.Concat(i.Value.Words).ToList();
+                ret = ret.Concat(record.Value.Words).ToList();
             }
             return ret;
         }
