@@ -28,8 +28,8 @@ namespace Code.Game_hotfix.Module.Model.User
         /// <returns></returns>
         public int gapDaysWithRegister()
         {
-            string[] time = data.register_date.Split(' ');
-            int day = int.Parse(((GameSysModel.getInstance().getGameServerTime() - GameSysModel.getInstance().getSecondFromDate(time[0])) / 86400).ToString());
+            string[] dateAndTime = data.register_date.Split(' ');
+            int day = int.Parse(((GameSysModel.getInstance().getGameServerTime() - GameSysModel.getInstance().getSecondFromDate(dateAndTime[0])) / 86400).ToString());
             if (day == 0)
             {
                 return 1;
