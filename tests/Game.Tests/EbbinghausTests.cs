@@ -7,7 +7,7 @@ using Code.Game_hotfix.Module.Model.User;
 using GameServer;
 using Xunit;
 
-// Issue 7: today's Ebbinghaus review and the Ebbinghaus schedule table.
+// Today's Ebbinghaus review and the Ebbinghaus schedule table.
 public class EbbinghausTests : GameTest
 {
     const string Teacher = "EibbinghausTeacherPageView/bg/", Table = "EibbinghausPageView/top/", Cells = "ScrollView_TopToBottom/Viewport/Content/", Rows = "EibbinghausPageView/" + Cells;

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 5: choose a book, set the daily word count, learn today's new words, the finish page.
+// Choose a book, set the daily word count, learn today's new words, the finish page.
 public class LearnTests : GameTest
 {
     const string Plan = "PlanPageView/", Count = "WordLearnCountPageView/bg/", Book = "MainPageView/bg/book_bg/";

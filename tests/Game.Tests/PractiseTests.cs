@@ -10,7 +10,7 @@ using Host;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 6: practise a day's words, and the five practise modes.
+// Practise a day's words, and the five practise modes.
 public class PractiseTests : GameTest
 {
     const string Day = "20240315";

@@ -8,7 +8,7 @@ using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module.Model.GameSys;
 using Xunit;
 
-// Issue 4: from boot to the home page.
+// From boot to the home page.
 public class StartTests : GameTest
 {
     [Fact]

@@ -9,7 +9,7 @@ using Game.Library;
 using LitJson;
 using Xunit;
 
-// Issue 9: the user page, the red-coin pages and the ads.
+// The user page, the red-coin pages and the ads.
 public class UserTests : GameTest
 {
     const string Page = "UserPageView/bg/childbg/";

@@ -4,7 +4,7 @@ using System.Linq;
 using Host;
 using Xunit;
 
-// Issue 8: word detail, search, my words.
+// Word detail, search, my words.
 public class WordTests : GameTest
 {
     const string Info = "WordInfoPageView/bg/", Note = Info + "word_infos/note_area/", Input = "SearchWordPageView/bg/search_border/SearchInputField",
