@@ -114,25 +114,25 @@ namespace GameServer
         /// </summary>
         static void EbbinghausRecord(Call c)
         {
-            string p = c["practice_date"], l = c["learn_context_date"];
-            if (!DateTime.TryParseExact(p, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var pd)
-                || !DateTime.TryParseExact(l, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var ld))
+            string practiceDate = c["practice_date"], learnDate = c["learn_context_date"];
+            if (!DateTime.TryParseExact(practiceDate, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var practiceDay)
+                || !DateTime.TryParseExact(learnDate, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var learnDay))
                 return;
-            int days = (pd - ld).Days;
+            int days = (practiceDay - learnDay).Days;
             if (!State.EbbinghausDays.Contains(days))
                 return;
-            Mark(c, c.User.Learned, c.User.LearnPlan, "DATA_USER_EBBINGHAUS_LEARN", p, days, l);
-            Mark(c, c.User.Collected, c.User.CollectPlan, "DATA_USER_EBBINGHAUS_COLLECT", p, days, l);
+            Mark(c, c.User.Learned, c.User.LearnPlan, "DATA_USER_EBBINGHAUS_LEARN", practiceDate, days, learnDate);
+            Mark(c, c.User.Collected, c.User.CollectPlan, "DATA_USER_EBBINGHAUS_COLLECT", practiceDate, days, learnDate);
         }
 
-        static void Mark(Call c, List<WordRecord> records, Dictionary<string, Dictionary<int, string>> plan, string key, string p, int days, string l)
+        static void Mark(Call c, List<WordRecord> records, Dictionary<string, Dictionary<int, string>> plan, string key, string practiceDate, int days, string learnDate)
         {
-            if (!records.Any(r => r.Date == l))
+            if (!records.Any(r => r.Date == learnDate))
                 return;
-            if (!plan.TryGetValue(p, out var units))
-                plan[p] = units = new Dictionary<int, string>();
-            units[days] = l;
-            c.Plan(key, p, units);
+            if (!plan.TryGetValue(practiceDate, out var units))
+                plan[practiceDate] = units = new Dictionary<int, string>();
+            units[days] = learnDate;
+            c.Plan(key, practiceDate, units);
         }
     }
 }
