@@ -14,17 +14,17 @@ namespace Host
             string line;
             while (!d.Quit && (line = Console.ReadLine()) != null)
             {
-                var a = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
                 try
                 {
-                    switch (a.Length == 0 ? "" : a[0])
+                    switch (parts.Length == 0 ? "" : parts[0])
                     {
                         case "": break;
                         case "show": Console.Write(d.Show()); break;
-                        case "click": d.Click(string.Join(" ", a, 1, a.Length - 1)); break;
-                        case "input": d.Input(a[1], a.Length > 2 ? a[2] : ""); break;
-                        case "wait": d.Wait(float.Parse(a[1], CultureInfo.InvariantCulture)); break;
-                        case "key" when a.Length > 1 && a[1] == "escape": d.Escape(); break;
+                        case "click": d.Click(string.Join(" ", parts, 1, parts.Length - 1)); break;
+                        case "input": d.Input(parts[1], parts.Length > 2 ? parts[2] : ""); break;
+                        case "wait": d.Wait(float.Parse(parts[1], CultureInfo.InvariantCulture)); break;
+                        case "key" when parts.Length > 1 && parts[1] == "escape": d.Escape(); break;
                         case "quit": return;
                         default: Console.WriteLine("commands: show | click Window/path | input Window/path text | wait seconds | key escape | quit"); break;
                     }
