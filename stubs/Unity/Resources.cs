@@ -1,5 +1,5 @@
 // Stand-in for Unity's Resources: a prefab is built from its window description,
-// <StandIn.ResourcesRoot>/<path>.txt (format in DESIGN.md); any other asset is a blank one named by the path.
+// <StandIn.ResourcesRoot>/<path>.txt; any other asset is a blank one named by the path.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
