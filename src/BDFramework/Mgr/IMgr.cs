@@ -13,6 +13,6 @@ namespace BDFramework.Mgr
 
         T CreateInstance<T>(int tag, params object[] args) where T : class;
 
-        ClassData GetClassData(int typeName);
+        ClassData GetClassData(int tag);
     }
 }
