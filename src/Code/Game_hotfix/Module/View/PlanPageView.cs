@@ -116,20 +116,20 @@ namespace Code.Game_hotfix.Module.View
             baseItemBtn.game_event_param = "1";
             baseItemBtn.transform.Find("checked/text").GetComponent<Text>().text = "热门";
 
-            var item_bool_list = BaseModel<ConfigBookModel>.getInstance().bookOrderNames();
-            var _xxx_ = 1;
-            foreach (var tmp in item_bool_list)
+            var order_names = BaseModel<ConfigBookModel>.getInstance().bookOrderNames();
+            var index = 1;
+            foreach (var order_name in order_names)
             {
                 var h_row = GameObject.Instantiate(baseItemBtn.gameObject).GetComponent<GameButton>();
-                h_row.game_event_param = tmp.Value;
+                h_row.game_event_param = order_name.Value;
                 h_row.transform.SetParent(baseItemBtn.transform.parent);
                 // Each clone is shifted 121 units right per index, so the first category sits at
                 // 121 and the second at 242 from the template.
                 h_row.rectTransform().anchoredPosition = baseItemBtn.rectTransform().anchoredPosition +
-                                                         new Vector2(121 * _xxx_, 0);
-                h_row.transform.Find("checked/text").GetComponent<Text>().text = tmp.Value;
+                                                         new Vector2(121 * index, 0);
+                h_row.transform.Find("checked/text").GetComponent<Text>().text = order_name.Value;
                 h_row.showSelectStatus(false);
-                _xxx_++;
+                index++;
             }
         }
     }
