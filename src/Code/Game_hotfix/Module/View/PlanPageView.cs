@@ -13,7 +13,7 @@ using UnityEngine.UI;
 namespace Code.Game_hotfix.Module.View
 {
     //计划页
-    [UIAttribute(1000002, "Windows/Word/PlanPage")]
+    [UIAttribute((int)WinEnum.PLAN_PAGE, "Windows/Word/PlanPage")]
     public class PlanPageView : BaseView
     {
         [TransformPath("items/base_btn")] public GameButton baseItemBtn;

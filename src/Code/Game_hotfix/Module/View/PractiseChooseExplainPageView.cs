@@ -13,7 +13,7 @@ using UnityEngine.UI;
 
 namespace Code.Game_hotfix.Module.View
 {
-	[UI(10019, "Windows/Word/PractiseChooseExplainPage")]
+	[UI((int)WinEnum.PractiseChooseExplainPage, "Windows/Word/PractiseChooseExplainPage")]
 	public class PractiseChooseExplainPageView : BasePractisePageView
 	{
 		[TransformPath("top/desc_text")]

@@ -5,7 +5,7 @@ using Code.Game_hotfix.GameLib;
 
 namespace Code.Game_hotfix.Module.View
 {
-    [UIAttribute(10021, "Windows/Word/PractiseMixPage")]
+    [UIAttribute((int)WinEnum.PractiseMixPage, "Windows/Word/PractiseMixPage")]
     public class PractiseMixPageView : BaseView
     {
         public PractiseMixPageView(string path) : base(path)

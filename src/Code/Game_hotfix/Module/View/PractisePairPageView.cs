@@ -17,7 +17,7 @@ namespace Code.Game_hotfix.Module.View
     /// Matching exercise. Up to five words sit on the left and their explanations on the right, and
     /// each correct pair is removed.
     /// </summary>
-    [UIAttribute(10022, "Windows/Word/PractisePairPage")]
+    [UIAttribute((int)BDFramework.UI.WinEnum.PractisePairPage, "Windows/Word/PractisePairPage")]
     public class PractisePairPageView : BasePractisePageView
     {
         [TransformPath("bg/top/desc_text")]

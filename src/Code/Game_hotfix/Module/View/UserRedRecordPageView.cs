@@ -10,7 +10,7 @@ using Code.Game_hotfix.Module.Model.Word.Vo;
 
 namespace Code.Game_hotfix.Module.View
 {
-    [UI(9990003, "Windows/Word/UserRedRecordPage")]
+    [UI((int)WinEnum.UserRedRecordPageVIEW, "Windows/Word/UserRedRecordPage")]
     public class UserRedRecordPageView : BaseGameView
     {
 		public UserRedRecordPageView(string path) : base(path)

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 namespace Code.Game_hotfix.Module.View
 {
-    [UIAttribute(10000003, "Windows/Word/WordLearnCountPage")]
+    [UIAttribute((int)WinEnum.WordLearnCountPage, "Windows/Word/WordLearnCountPage")]
     public class WordLearnCountPageView : BaseView
     {
         [TransformPath("bg/childbg/InputField")]

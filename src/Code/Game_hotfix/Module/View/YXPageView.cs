@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 namespace Code.Game_hotfix.Module.View
 {
-    [UIAttribute(10026, "Windows/Word/YXPage")]
+    [UIAttribute((int)BDFramework.UI.WinEnum.YXPage, "Windows/Word/YXPage")]
     public class YXPageView : BaseView
     {
         [TransformPath("bigbg/title")] public Text title;
