@@ -98,11 +98,11 @@ namespace Code.Game_hotfix.Module.View
 			this.word.text = this.wordInfo.word;
 			this.pronounce.text = this.wordInfo.pronouence;
 			var localData = BaseModel<UserLearnWordsModel>.getInstance().roundWordFromLocalDic();
-			var rangeInt = CommonsFunc.Range(0, 2);
+			var rightIndex = CommonsFunc.Range(0, 2);
 			var count = 0;
 			foreach (var item in btnItems)
 			{
-				if (count == rangeInt)
+				if (count == rightIndex)
 				{
 					count++;
 					continue;
@@ -111,8 +111,8 @@ namespace Code.Game_hotfix.Module.View
 				item.game_event_param = changeExplainToSimple(converExplain(localData[count].explain));
 				count++;
 			}
-			this.btnItems[rangeInt].transform.Find("text").GetComponent<Text>().text = this.wordInfo.Explain;
-			this.btnItems[rangeInt].game_event_param = this.wordInfo.Explain;
+			this.btnItems[rightIndex].transform.Find("text").GetComponent<Text>().text = this.wordInfo.Explain;
+			this.btnItems[rightIndex].game_event_param = this.wordInfo.Explain;
 		}
 
 		public string changeExplainToSimple(string explains)
