@@ -68,12 +68,12 @@ namespace Code.Game_hotfix.Module.View
         private void initKeyBoardRow(string keyrow, float py = 0)
         {
             base_key.gameObject.SetActive(false);
-            string[] numArray = keyrow.Split(',');
+            string[] keys = keyrow.Split(',');
             int index = 1;
-            int count = numArray.Length;
+            int count = keys.Length;
             Vector2 startPoint = base_key.transform.localPosition;
 
-            foreach (string item in numArray)
+            foreach (string item in keys)
             {
                 if (item == " ")
                 {
@@ -83,9 +83,9 @@ namespace Code.Game_hotfix.Module.View
                 var keyCube = UnityEngine.Object.Instantiate(base_key.gameObject);
                 keyCube.transform.SetParent(base_key.transform.parent);
                 keyCube.transform.Find("key_text").GetComponent<Text>().text = item;
-                var offy = CommonsFunc.middleSeatPoint(index++, count, 74);
+                var offx = CommonsFunc.middleSeatPoint(index++, count, 74);
                 keyCube.GetComponent<GameButton>().game_event_param = item;
-                keyCube.transform.localPosition = startPoint + new Vector2(offy, py);
+                keyCube.transform.localPosition = startPoint + new Vector2(offx, py);
                 keyCube.gameObject.SetActive(true);
             }
         }
@@ -108,14 +108,14 @@ namespace Code.Game_hotfix.Module.View
         /// </summary>
         private void checkError()
         {
-            var selfword = "";
+            var typedWord = "";
             foreach (var letter in letterList)
             {
-                selfword = selfword + letter.text;
+                typedWord = typedWord + letter.text;
             }
-            if (convertWOrd(selfword).Length == convertWOrd(wordInfo.word).Length)
+            if (convertWOrd(typedWord).Length == convertWOrd(wordInfo.word).Length)
             {
-                if (convertWOrd(selfword).ToLower() == convertWOrd(wordInfo.word).ToLower())
+                if (convertWOrd(typedWord).ToLower() == convertWOrd(wordInfo.word).ToLower())
                 {
                     showRightOrError(true);
                     gotoNext();
@@ -243,8 +243,8 @@ namespace Code.Game_hotfix.Module.View
             {
                 var newletter = UnityEngine.Object.Instantiate(base_letter.gameObject);
                 newletter.transform.SetParent(base_letter.transform.parent);
-                var offy = CommonsFunc.middleSeatPoint(index, count, 65f);
-                newletter.transform.localPosition = base_letter.transform.localPosition + new Vector3(offy, 0, 0);
+                var offx = CommonsFunc.middleSeatPoint(index, count, 65f);
+                newletter.transform.localPosition = base_letter.transform.localPosition + new Vector3(offx, 0, 0);
                 newletter.gameObject.SetActive(true);
                 newletter.transform.Find("letter").GetComponent<Text>().text = "";
                 if (CommonsFunc.isLetter(wordInfo.word[index - 1]))
