@@ -62,15 +62,15 @@ namespace Code.Game_hotfix.Module.View
                 inputField.text = "0";
             }
 
-            var groundNumber = int.Parse(inputField.text);
-            if (groundNumber <= 0)
+            var learnCount = int.Parse(inputField.text);
+            if (learnCount <= 0)
             {
                 ModuleHelper.ShowAlertWindow("请输入每日学习数量", () =>
                 {
                 }, null, "", "", "", false);
                 return;
             }
-            if (groundNumber > 100)
+            if (learnCount > 100)
             {
                 ModuleHelper.ShowAlertWindow("每日学习单词数量<100个", () =>
                 {
@@ -78,12 +78,12 @@ namespace Code.Game_hotfix.Module.View
                 return;
             }
             
-            BaseModel<UserModel>.getInstance().API_set_DailyLearnCount(groundNumber, () =>
+            BaseModel<UserModel>.getInstance().API_set_DailyLearnCount(learnCount, () =>
             {
                 ModuleManager.CLoseModule(WinEnum.WordLearnCountPage);
             });
         }
-        private void closeCountPage()
+        private void activateInputField()
         {
             inputField.ActivateInputField();
         }
