@@ -102,10 +102,9 @@ namespace Code.Game_hotfix.Module.View
                 // Up to 10 matches on the word and up to 10 on the explanation, each grouped by
                 // word. A word can match both queries, so it may appear twice, and there can be as
                 // many as 20 rows.
-                var res = ExcelConfig.getInstance().like<ConfigLocalBookWords>("word",str,10," group by word ");
-                var res2 = ExcelConfig.getInstance().likeBetween<ConfigLocalBookWords>("explain", str, 10, " group by word ");
-                var res3 = res.Concat(res2).ToList();
-                foreach (var item in res3)
+                var wordMatches = ExcelConfig.getInstance().like<ConfigLocalBookWords>("word",str,10," group by word ");
+                var explainMatches = ExcelConfig.getInstance().likeBetween<ConfigLocalBookWords>("explain", str, 10, " group by word ");
+                foreach (var item in wordMatches.Concat(explainMatches).ToList())
                 {
                     // A clone of the template row; it is reparented under the same content with
                     // its scale and position reset before being shown.
