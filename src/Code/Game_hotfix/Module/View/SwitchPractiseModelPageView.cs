@@ -136,11 +136,11 @@ namespace Code.Game_hotfix.Module.View
             }
         }
 
-        private static void openPracticePage(string o)
+        private static void openPracticePage(string model)
         {
             // The mode codes "1" to "5" come from the button parameter. An unknown code opens
             // nothing but is still stored in currModel.
-            switch (o)
+            switch (model)
             {
                 case "1":
                     ModuleManager.OpenModule(WinEnum.PractiseMemoryPage);
@@ -158,7 +158,7 @@ namespace Code.Game_hotfix.Module.View
                     ModuleManager.OpenModule(WinEnum.PractiseMixPage);
                     break;
             }
-            currModel = o;
+            currModel = model;
         }
     }
 }
