@@ -20,9 +20,9 @@ namespace Code.Game_hotfix.Module.Model.ConfigAd
 
         public override void updateCommandData(JsonData obj)
         {
-            ConfigAdVo tmp = new ConfigAdVo();
-            tmp.initData(obj);
-            this.confs[tmp.Id] = tmp;
+            ConfigAdVo vo = new ConfigAdVo();
+            vo.initData(obj);
+            this.confs[vo.Id] = vo;
         }
         public void clearConfigs()
         {

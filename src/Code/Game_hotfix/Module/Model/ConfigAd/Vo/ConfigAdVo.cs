@@ -27,12 +27,12 @@ namespace Code.Game_hotfix.Module.Model.ConfigAd.Vo
             {
                 return new ConfigAdVo();
             }
-            Dictionary<string, int> dummy = new Dictionary<string, int>();
+            Dictionary<string, int> weights = new Dictionary<string, int>();
             foreach (var item in datas)
             {
-                dummy[item.Key] = item.Value.weight;
+                weights[item.Key] = item.Value.weight;
             }
-            string key = CommonsFunc.weightRound(dummy);
+            string key = CommonsFunc.weightRound(weights);
             return datas[key];
         }
     }
