@@ -47,9 +47,9 @@ namespace Code.Game_hotfix.Module.Model.Ad
         public string lastTrainId = "";
         public override void updateCommandData(JsonData obj)
         {
-            WatchAdVo tmp = new WatchAdVo();
-            tmp.initData(obj);
-            if (tmp.is_show_closewin_ad == 0)
+            WatchAdVo pushed = new WatchAdVo();
+            pushed.initData(obj);
+            if (pushed.is_show_closewin_ad == 0)
             { 
                 return;
             }
