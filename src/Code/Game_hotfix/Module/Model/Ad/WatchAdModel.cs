@@ -166,8 +166,8 @@ namespace Code.Game_hotfix.Module.Model.Ad
             
             string wruKey = "WRU_KEY_PLACEHOLDER";
             string wr_md5 = CommonsFunc.MD5P(this.hashkey + wruKey + watchVideo + wrt);
-            string wrhash = CommonsFunc.MD5P(wr_md5.Substring(0, (int)(wr_md5.Length / 3)));
-            wrhash = wrhash.Substring(0, (int)(wrhash.Length / 3));
+            string wrhash = CommonsFunc.MD5P(wr_md5.Substring(0, wr_md5.Length / 3));
+            wrhash = wrhash.Substring(0, wrhash.Length / 3);
             hash.Add("wrhash", wrhash);
             return hash;
         }
