@@ -11,10 +11,10 @@ namespace Code.Game_hotfix.Module.Model.Vo
         public string item_key;
         public double item_value;
 
-        public UserMailVoItems(string key,double name)
+        public UserMailVoItems(string key,double value)
         {
             this.item_key = key;
-            this.item_value = name;
+            this.item_value = value;
         }
     }
     /// <summary>
