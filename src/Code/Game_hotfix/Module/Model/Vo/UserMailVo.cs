@@ -42,9 +42,9 @@ namespace Code.Game_hotfix.Module.Model.Vo
             var items = getRewardItem();
             if(items.Count > 0)
             {
-                foreach(var i in items)
+                foreach(var item in items)
                 {
-                    if (i.item_key == "redcoin")
+                    if (item.item_key == "redcoin")
                     {
                         return true;
                     }
@@ -62,10 +62,9 @@ namespace Code.Game_hotfix.Module.Model.Vo
             // Each value is parsed as a double; a null items or non-numeric value throws.
             List<UserMailVoItems> items = new List<UserMailVoItems>();
 
-            foreach(KeyValuePair<string, JsonData> i in this.items)
+            foreach(KeyValuePair<string, JsonData> entry in this.items)
             {
-                UserMailVoItems ii = new UserMailVoItems(i.Key, double.Parse(i.Value.ToString()));
-                items.Add(ii);
+                items.Add(new UserMailVoItems(entry.Key, double.Parse(entry.Value.ToString())));
             }
             return items;
         }
