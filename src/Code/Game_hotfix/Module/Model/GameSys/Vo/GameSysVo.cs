@@ -32,12 +32,12 @@ namespace Code.Game_hotfix.Module.Model.GameSys.Vo
         {
             get
             {
-                List<int> tmplist = new List<int>();
-                foreach (JsonData i in this.ebbinghaus_days)
+                List<int> days = new List<int>();
+                foreach (JsonData day in this.ebbinghaus_days)
                 {
-                    tmplist.Add(int.Parse(i.ToString()));
+                    days.Add(int.Parse(day.ToString()));
                 }
-                return tmplist;
+                return days;
             }
         }
         public long allow_swap_redcoin_count { get; set; }
