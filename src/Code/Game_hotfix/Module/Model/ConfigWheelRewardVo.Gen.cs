@@ -20,11 +20,11 @@ namespace Code.Game_hotfix.Module.Model {
            get
            {
                 Dictionary<string, int> dict = new Dictionary<string, int>();
-                var arr = this.random.Split(',');
-                foreach (var i in arr)
+                var pairs = this.random.Split(',');
+                foreach (var pair in pairs)
                 {
-                    var obj = i.Split(':');
-                    dict.Add(((object)obj[0]).ToString(), int.Parse(obj[1]));
+                    var parts = pair.Split(':');
+                    dict.Add(parts[0].ToString(), int.Parse(parts[1]));
                 }
                 return dict;
            }
