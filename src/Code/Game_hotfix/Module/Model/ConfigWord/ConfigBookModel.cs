@@ -19,11 +19,11 @@ namespace Code.Game_hotfix.Module.Model.ConfigWord
         public Dictionary<string,string> bookOrderNames()
         {
             Dictionary<string, string> orderNames = new Dictionary<string, string>();
-            foreach (var i in this.bookList)
+            foreach (var entry in this.bookList)
             {
-                if (!orderNames.ContainsKey(i.Value.order))
+                if (!orderNames.ContainsKey(entry.Value.order))
                 {
-                    orderNames[i.Value.order] = i.Value.order;
+                    orderNames[entry.Value.order] = entry.Value.order;
                 }
             }
             return orderNames;
@@ -35,15 +35,15 @@ namespace Code.Game_hotfix.Module.Model.ConfigWord
         public Dictionary<string, string> anotherBookOrderNames()
         {
             Dictionary<string, string> orderNames = new Dictionary<string, string>();
-            foreach (var i in this.bookList)
+            foreach (var entry in this.bookList)
             {
-                if (i.Value.another_order == "0")
+                if (entry.Value.another_order == "0")
                 {
                     continue;
                 }
-                if (!orderNames.ContainsKey(i.Value.another_order))
+                if (!orderNames.ContainsKey(entry.Value.another_order))
                 {
-                    orderNames[i.Value.another_order] = i.Value.another_order;
+                    orderNames[entry.Value.another_order] = entry.Value.another_order;
                 }
             }
             return orderNames;
@@ -53,17 +53,17 @@ namespace Code.Game_hotfix.Module.Model.ConfigWord
         {
             //根据维度获取所有的词库
             List<ConfigBookVo> configBooks = new List<ConfigBookVo>();
-            foreach (var i in this.bookList)
+            foreach (var entry in this.bookList)
             {
                 // Key "1" takes books whose another_order is "1"; a book with another_order "1"
                 // but a different order falls to the order test and is added only when that
                 // matches.
-                if(orderKey == "1" && i.Value.another_order == "1")
-                    configBooks.Add(i.Value);
+                if(orderKey == "1" && entry.Value.another_order == "1")
+                    configBooks.Add(entry.Value);
                 else
                 {
-                    if(i.Value.order == orderKey)
-                    configBooks.Add(i.Value);
+                    if(entry.Value.order == orderKey)
+                    configBooks.Add(entry.Value);
                 }
             }
             return configBooks;
