@@ -282,8 +282,7 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         /// <returns></returns>
         public string getTimeSecond(long end)
         {
-            var gameSysModel = this;
-            var gap = end - gameSysModel.getGameServerTime();
+            var gap = end - this.getGameServerTime();
             if (gap <= 0)
             {
                 return "0:00:00";
