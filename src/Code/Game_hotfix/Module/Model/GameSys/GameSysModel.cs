@@ -382,7 +382,6 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         public TimeSpan getTimeSecondInGapDay(int days)
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
-            DateTime currenTime = _startTime.AddSeconds(getGameServerTime());
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
             DateTime entry = dt.AddDays(days);
             var gap = new DateTime(entry.Year, entry.Month, entry.Day, 0, 0, 0) - dt;
