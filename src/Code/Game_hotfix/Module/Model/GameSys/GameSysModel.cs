@@ -254,8 +254,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
 
             // The date is already a local calendar date, so it is not converted.
             var start = new DateTime(tYear, tMonth, tDay);
-            var tdt = start.AddSeconds((gapDay * (60*60 *24)));
-            return long.Parse(tdt.ToString("yyyyMMdd"));
+            var nextDate = start.AddSeconds((gapDay * (60*60 *24)));
+            return long.Parse(nextDate.ToString("yyyyMMdd"));
         }
         /// <summary>
         /// 获取游戏服务器Y-m-d 时间 自定义连接字符串
@@ -306,8 +306,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         public TimeSpan getTimeDayInGapDate(string datastr)
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
-            var taget = _startTime.AddSeconds(getGameServerTime());
-            var gap = Convert.ToDateTime(datastr) - new DateTime(taget.Year, taget.Month, taget.Day, 0, 0, 0);
+            var gameServerDt = _startTime.AddSeconds(getGameServerTime());
+            var gap = Convert.ToDateTime(datastr) - new DateTime(gameServerDt.Year, gameServerDt.Month, gameServerDt.Day, 0, 0, 0);
             if (gap.Days < 0)
             {
                 gap = new TimeSpan(0, 0, 0, 0);
@@ -323,8 +323,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            DateTime entry = dt.AddDays(1);
-            var gap = new DateTime(entry.Year, entry.Month, entry.Day, 0, 0, 0) - dt;
+            DateTime nextDay = dt.AddDays(1);
+            var gap = new DateTime(nextDay.Year, nextDay.Month, nextDay.Day, 0, 0, 0) - dt;
             return gap;
         }
 
@@ -336,8 +336,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            var b = dt.AddMonths(1);
-            var gap = new DateTime(b.Year, b.Month, 1, 0, 0, 0) - dt;
+            var nextMonth = dt.AddMonths(1);
+            var gap = new DateTime(nextMonth.Year, nextMonth.Month, 1, 0, 0, 0) - dt;
             return gap;
         }
         /// <summary>
@@ -370,8 +370,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
                 condayOfWeek = 7;
             }
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            var a =  dt.AddDays(condayOfWeek);
-            var gap = new DateTime(a.Year, a.Month, a.Day,0,0,0) - dt;
+            var nextMonday =  dt.AddDays(condayOfWeek);
+            var gap = new DateTime(nextMonday.Year, nextMonday.Month, nextMonday.Day,0,0,0) - dt;
             return gap;
         }
         /// <summary>
@@ -383,8 +383,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            DateTime entry = dt.AddDays(days);
-            var gap = new DateTime(entry.Year, entry.Month, entry.Day, 0, 0, 0) - dt;
+            DateTime endDay = dt.AddDays(days);
+            var gap = new DateTime(endDay.Year, endDay.Month, endDay.Day, 0, 0, 0) - dt;
             return gap;
         }
         /// <summary>
@@ -395,8 +395,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            DateTime entry = dt.AddDays(days);
-            TimeSpan time = new DateTime(entry.Year, entry.Month, entry.Day, 0, 0, 0) - dt;
+            DateTime endDay = dt.AddDays(days);
+            TimeSpan time = new DateTime(endDay.Year, endDay.Month, endDay.Day, 0, 0, 0) - dt;
             string timeStr = "";
             if (time.Days > 0)
             {
@@ -452,10 +452,10 @@ namespace Code.Game_hotfix.Module.Model.GameSys
                     timekey = gameServerDt.ToString("yyyyMMdd");
                     break;
                 case "month":
-                    var a = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-                    var b = a.AddSeconds(getGameServerTime());
+                    var epoch = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+                    var serverDate = epoch.AddSeconds(getGameServerTime());
 
-                    timekey = b.ToString("yyyyMM01");
+                    timekey = serverDate.ToString("yyyyMM01");
                     break;
                 default:
                     timekey = 0.ToString() ?? "";
