@@ -364,13 +364,13 @@ namespace Code.Game_hotfix.Module.Model.GameSys
             // the following Monday's midnight.
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
             var gameServerDt = _startTime.AddSeconds(getGameServerTime());
-            var condayOfWeek = (int)(1 - (int)gameServerDt.DayOfWeek + 7) % 7;
-            if (condayOfWeek == 0)
+            var daysToMonday = (1 - (int)gameServerDt.DayOfWeek + 7) % 7;
+            if (daysToMonday == 0)
             {
-                condayOfWeek = 7;
+                daysToMonday = 7;
             }
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            var nextMonday =  dt.AddDays(condayOfWeek);
+            var nextMonday =  dt.AddDays(daysToMonday);
             var gap = new DateTime(nextMonday.Year, nextMonday.Month, nextMonday.Day,0,0,0) - dt;
             return gap;
         }
@@ -441,14 +441,14 @@ namespace Code.Game_hotfix.Module.Model.GameSys
                     var gameServerDt = _startTime.AddSeconds(getGameServerTime());
                     
                     // Sunday counts as 7, so weeks run Monday to Sunday.
-                    var condayOfWeek = (int)gameServerDt.DayOfWeek;
-                    if (condayOfWeek == 0)
+                    var dayOfWeek = (int)gameServerDt.DayOfWeek;
+                    if (dayOfWeek == 0)
                     {
-                        condayOfWeek = 7;
+                        dayOfWeek = 7;
                     }
                     
-                    long newdt = getGameServerTime()-(60*60*24*(condayOfWeek-1));
-                    gameServerDt = _startTime.AddSeconds(newdt);
+                    long mondayTime = getGameServerTime()-(60*60*24*(dayOfWeek-1));
+                    gameServerDt = _startTime.AddSeconds(mondayTime);
                     timekey = gameServerDt.ToString("yyyyMMdd");
                     break;
                 case "month":
