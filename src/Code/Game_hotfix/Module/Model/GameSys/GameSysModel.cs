@@ -248,9 +248,9 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         /// <returns></returns>
         public long makeNextDate(string date, int gapDay)
         {
-            var tYear = int.Parse((date[0].ToString() +date[1].ToString()+date[2].ToString()+date[3].ToString()).ToString());
-            var tMonth = int.Parse((date[4].ToString() + date[5].ToString()).ToString());
-            var tDay = int.Parse((date[6].ToString() + date[7].ToString()).ToString());
+            var tYear = int.Parse(date[0].ToString() +date[1].ToString()+date[2].ToString()+date[3].ToString());
+            var tMonth = int.Parse(date[4].ToString() + date[5].ToString());
+            var tDay = int.Parse(date[6].ToString() + date[7].ToString());
 
             // The date is already a local calendar date, so it is not converted.
             var start = new DateTime(tYear, tMonth, tDay);
