@@ -248,14 +248,14 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         /// <returns></returns>
         public long makeNextDate(string date, int gapDay)
         {
-            var tYear = int.Parse((date[0].ToString() +date[1].ToString()+date[2].ToString()+date[3].ToString()).ToString());
-            var tMonth = int.Parse((date[4].ToString() + date[5].ToString()).ToString());
-            var tDay = int.Parse((date[6].ToString() + date[7].ToString()).ToString());
+            var tYear = int.Parse(date[0].ToString() +date[1].ToString()+date[2].ToString()+date[3].ToString());
+            var tMonth = int.Parse(date[4].ToString() + date[5].ToString());
+            var tDay = int.Parse(date[6].ToString() + date[7].ToString());
 
             // The date is already a local calendar date, so it is not converted.
             var start = new DateTime(tYear, tMonth, tDay);
-            var tdt = start.AddSeconds((gapDay * (60*60 *24)));
-            return long.Parse(tdt.ToString("yyyyMMdd"));
+            var nextDate = start.AddSeconds((gapDay * (60*60 *24)));
+            return long.Parse(nextDate.ToString("yyyyMMdd"));
         }
         /// <summary>
         /// 获取游戏服务器Y-m-d 时间 自定义连接字符串
@@ -282,8 +282,7 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         /// <returns></returns>
         public string getTimeSecond(long end)
         {
-            var gameSysModel = this;
-            var gap = end - gameSysModel.getGameServerTime();
+            var gap = end - this.getGameServerTime();
             if (gap <= 0)
             {
                 return "0:00:00";
@@ -307,8 +306,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         public TimeSpan getTimeDayInGapDate(string datastr)
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
-            var taget = _startTime.AddSeconds(getGameServerTime());
-            var gap = Convert.ToDateTime(datastr) - new DateTime(taget.Year, taget.Month, taget.Day, 0, 0, 0);
+            var gameServerDt = _startTime.AddSeconds(getGameServerTime());
+            var gap = Convert.ToDateTime(datastr) - new DateTime(gameServerDt.Year, gameServerDt.Month, gameServerDt.Day, 0, 0, 0);
             if (gap.Days < 0)
             {
                 gap = new TimeSpan(0, 0, 0, 0);
@@ -324,8 +323,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            DateTime entry = dt.AddDays(1);
-            var gap = new DateTime(entry.Year, entry.Month, entry.Day, 0, 0, 0) - dt;
+            DateTime nextDay = dt.AddDays(1);
+            var gap = new DateTime(nextDay.Year, nextDay.Month, nextDay.Day, 0, 0, 0) - dt;
             return gap;
         }
 
@@ -337,8 +336,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            var b = dt.AddMonths(1);
-            var gap = new DateTime(b.Year, b.Month, 1, 0, 0, 0) - dt;
+            var nextMonth = dt.AddMonths(1);
+            var gap = new DateTime(nextMonth.Year, nextMonth.Month, 1, 0, 0, 0) - dt;
             return gap;
         }
         /// <summary>
@@ -365,14 +364,14 @@ namespace Code.Game_hotfix.Module.Model.GameSys
             // the following Monday's midnight.
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
             var gameServerDt = _startTime.AddSeconds(getGameServerTime());
-            var condayOfWeek = (int)(1 - (int)gameServerDt.DayOfWeek + 7) % 7;
-            if (condayOfWeek == 0)
+            var daysToMonday = (1 - (int)gameServerDt.DayOfWeek + 7) % 7;
+            if (daysToMonday == 0)
             {
-                condayOfWeek = 7;
+                daysToMonday = 7;
             }
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            var a =  dt.AddDays(condayOfWeek);
-            var gap = new DateTime(a.Year, a.Month, a.Day,0,0,0) - dt;
+            var nextMonday =  dt.AddDays(daysToMonday);
+            var gap = new DateTime(nextMonday.Year, nextMonday.Month, nextMonday.Day,0,0,0) - dt;
             return gap;
         }
         /// <summary>
@@ -383,10 +382,9 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         public TimeSpan getTimeSecondInGapDay(int days)
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
-            DateTime currenTime = _startTime.AddSeconds(getGameServerTime());
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            DateTime entry = dt.AddDays(days);
-            var gap = new DateTime(entry.Year, entry.Month, entry.Day, 0, 0, 0) - dt;
+            DateTime endDay = dt.AddDays(days);
+            var gap = new DateTime(endDay.Year, endDay.Month, endDay.Day, 0, 0, 0) - dt;
             return gap;
         }
         /// <summary>
@@ -397,8 +395,8 @@ namespace Code.Game_hotfix.Module.Model.GameSys
         {
             DateTime _startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0));
             DateTime dt = _startTime.AddSeconds(getGameServerTime());
-            DateTime entry = dt.AddDays(days);
-            TimeSpan time = new DateTime(entry.Year, entry.Month, entry.Day, 0, 0, 0) - dt;
+            DateTime endDay = dt.AddDays(days);
+            TimeSpan time = new DateTime(endDay.Year, endDay.Month, endDay.Day, 0, 0, 0) - dt;
             string timeStr = "";
             if (time.Days > 0)
             {
@@ -443,21 +441,21 @@ namespace Code.Game_hotfix.Module.Model.GameSys
                     var gameServerDt = _startTime.AddSeconds(getGameServerTime());
                     
                     // Sunday counts as 7, so weeks run Monday to Sunday.
-                    var condayOfWeek = (int)gameServerDt.DayOfWeek;
-                    if (condayOfWeek == 0)
+                    var dayOfWeek = (int)gameServerDt.DayOfWeek;
+                    if (dayOfWeek == 0)
                     {
-                        condayOfWeek = 7;
+                        dayOfWeek = 7;
                     }
                     
-                    long newdt = getGameServerTime()-(60*60*24*(condayOfWeek-1));
-                    gameServerDt = _startTime.AddSeconds(newdt);
+                    long mondayTime = getGameServerTime()-(60*60*24*(dayOfWeek-1));
+                    gameServerDt = _startTime.AddSeconds(mondayTime);
                     timekey = gameServerDt.ToString("yyyyMMdd");
                     break;
                 case "month":
-                    var a = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-                    var b = a.AddSeconds(getGameServerTime());
+                    var epoch = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+                    var serverDate = epoch.AddSeconds(getGameServerTime());
 
-                    timekey = b.ToString("yyyyMM01");
+                    timekey = serverDate.ToString("yyyyMM01");
                     break;
                 default:
                     timekey = 0.ToString() ?? "";
