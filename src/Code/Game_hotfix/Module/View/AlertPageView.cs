@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 namespace Code.Game_hotfix.Module.View
 {
-	[UI(10016, "Windows/Word/AlertPage")]
+	[UI((int)WinEnum.AlertPage, "Windows/Word/AlertPage")]
 	public class AlertPageView : BaseView
 	{
 		public AlertPageView(string path) : base(path)

@@ -10,7 +10,7 @@ namespace Code.Game_hotfix.Module.View
     /// <summary>
     /// 启动页
     /// </summary>
-    [UIAttribute(10027, "Windows/Word/BootAdPage")]
+    [UIAttribute((int)WinEnum.BootAdPage, "Windows/Word/BootAdPage")]
     public class BootAdPageView : BaseView
     {
         public BootAdPageView(string path) : base(path)

@@ -12,7 +12,7 @@ namespace Code.Game_hotfix.Module.View
     /// Bottom tab bar. The four buttons raise CLICK_BOTTOM_BUTTON with their index as a string, and
     /// each index opens one section module.
     /// </summary>
-    [UIAttribute(10000006, "Windows/Word/BottomPage")]
+    [UIAttribute((int)WinEnum.BOTTOM_VIEW, "Windows/Word/BottomPage")]
     public class BottomView : BaseView
     {
         [TransformPath("top_seat")]

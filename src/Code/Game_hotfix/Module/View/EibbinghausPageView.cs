@@ -19,7 +19,7 @@ using ByteDance.Union;
 
 namespace Code.Game_hotfix.Module.View
 {
-    [UI(10012, "Windows/Word/EibbinghausPage")]
+    [UI((int)WinEnum.EIBBINGHASController, "Windows/Word/EibbinghausPage")]
     public class EibbinghausPageView : BaseView
     {
         [TransformPath("ScrollView_TopToBottom/Viewport/Content/baserow")]

@@ -11,7 +11,7 @@ using Sequence = DG.Tweening.Sequence;
 namespace Code.Game_hotfix.Module.View
 {
     //加载页
-    [UIAttribute(10014, "Windows/Word/LearnLoadingPage")]
+    [UIAttribute((int)BDFramework.UI.WinEnum.LearnLoadingPage, "Windows/Word/LearnLoadingPage")]
     public class LearnLoadingPageView : BaseView
     {
         [TransformPath("bg/bar/bar")] public Image bar; //进度条

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 namespace Code.Game_hotfix.Module.View
 {
-	[UI(1000007, "Windows/Word/LearnPage")]
+	[UI((int)WinEnum.LearnPage, "Windows/Word/LearnPage")]
 	public class LearnPageView : BaseGameView
 	{
 		public LearnPageView(string path) : base(path)

@@ -12,7 +12,7 @@ using UnityEngine.UI;
 
 namespace Code.Game_hotfix.Module.View
 {
-	[UI(10024, "Windows/Word/LoginView")]
+	[UI((int)WinEnum.LoginView, "Windows/Word/LoginView")]
 	public class LoginView : BaseView
 	{
 		public LoginView(string path) : base(path)

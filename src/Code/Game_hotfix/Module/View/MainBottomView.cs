@@ -16,7 +16,7 @@ namespace Code.Game_hotfix.Module.View
     /// Day summary popup. It shows the count of words newly learned and collected on one date, and
     /// the entry point to practise them.
     /// </summary>
-    [UIAttribute(10013, "Windows/Word/MainBottomWin")]
+    [UIAttribute((int)WinEnum.MainBottomWin, "Windows/Word/MainBottomWin")]
     public class MainBottomView : BaseView
     {
         [TransformPath("bg/curr_date")]

@@ -17,7 +17,7 @@ namespace Code.Game_hotfix.Module.View
     /// Home page. It shows the current book's progress, the red coin balance and the daily
     /// component, and routes the main buttons to their modules.
     /// </summary>
-    [UIAttribute(1000001, "Windows/Word/MainPage")]
+    [UIAttribute((int)WinEnum.MAIN_PAGE, "Windows/Word/MainPage")]
     public class MainPageView : BaseView
     {
         [TransformPath("bg/book_bg/book_image")]

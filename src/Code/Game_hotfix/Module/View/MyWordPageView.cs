@@ -14,7 +14,7 @@ using UnityEngine.UI;
 namespace Code.Game_hotfix.Module.View
 {
     // 我的单词
-    [UIAttribute(10010, "Windows/Word/MyWordPage")]
+    [UIAttribute((int)WinEnum.MyWordPageController, "Windows/Word/MyWordPage")]
     public class MyWordPageView : BaseGameView
     {
         [TransformPath("GdScrollViewController")]
