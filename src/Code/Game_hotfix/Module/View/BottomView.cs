@@ -81,7 +81,7 @@ namespace Code.Game_hotfix.Module.View
             // Vertical world-space distance between the top seat and the bottom bar, minus 1334.
             // For example, a distance of 1400 gives HeightGap 66. Screens taller than the 1334
             // baseline give a positive gap.
-            HeightGap = (top_seat.transform.position - bottom.transform.position).y - 1334;
+            HeightGap = (top_seat.transform.position - bottom.transform.position).y - GameConfig.BASE_HEIGHT;
         }
 
         public override void Init()
