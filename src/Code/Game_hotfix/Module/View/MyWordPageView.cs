@@ -157,10 +157,10 @@ namespace Code.Game_hotfix.Module.View
             // included, practises wrong words.
             AddEventListener("CLICK_TO_OPEN_PRACTISE", o =>
             {
-                var ptager = "";
+                var practise_type = "";
                 if (currlistType == "4") //收藏单词
                 {
-                    ptager = "TYPE_ALL_COLLECT";
+                    practise_type = "TYPE_ALL_COLLECT";
 
                     // With an empty source list an alert is shown and practice is not opened.
                     if (BaseModel<UserCollectWordModel>.getInstance().allCollectWOrd().Count <= 0)
@@ -171,7 +171,7 @@ namespace Code.Game_hotfix.Module.View
                 }
                 else
                 {
-                    ptager = "TYPE_ALL_WRONG";
+                    practise_type = "TYPE_ALL_WRONG";
 
                     if (BaseModel<UserErrorWordModel>.getInstance().allTestErrorWord().Count <= 0)
                     {
@@ -181,7 +181,7 @@ namespace Code.Game_hotfix.Module.View
                 }
 
 
-                ModuleHelper.ShowSwitchPractiseMyWord(ptager, () => { },
+                ModuleHelper.ShowSwitchPractiseMyWord(practise_type, () => { },
                     () =>
                     {
                         // On return the page is reopened and the saved tab is chosen again.
@@ -225,11 +225,11 @@ namespace Code.Game_hotfix.Module.View
         /// Type "1" is learned words, "4" collected and "6" wrong words; an unknown type leaves an
         /// empty list.
         /// </summary>
-        private void updateWordList(string listTYpe)
+        private void updateWordList(string listType)
         {
             wordlist = new List<string>();
             btn_practise.gameObject.SetActive(true);
-            switch (listTYpe)
+            switch (listType)
             {
                 case "1": //已学单词
                     wordlist = BaseModel<UserLearnWordsModel>.getInstance().allLearnedWord();
@@ -249,7 +249,7 @@ namespace Code.Game_hotfix.Module.View
 
             // Must be set before the rows are drawn, since updateRows reads it to decide whether
             // the delete button shows.
-            currlistType = listTYpe;
+            currlistType = listType;
 
             if (wordlist.Count <= 0)
             {
@@ -271,8 +271,8 @@ namespace Code.Game_hotfix.Module.View
                 (LoopListView2 listView, int index) =>
                 {
                     LoopListViewItem2 item = listView.NewListViewItem("base_row");
-                    GDynamicScrollData _data = gdScrollViewController.getDGScrollData(index);
-                    updateRows(item.gameObject, _data.simple_flag_1);
+                    GDynamicScrollData data = gdScrollViewController.getDGScrollData(index);
+                    updateRows(item.gameObject, data.simple_flag_1);
                     return item;
                 };
             //设置数据
@@ -308,16 +308,16 @@ namespace Code.Game_hotfix.Module.View
 
         private List<GDynamicScrollData> initDatas()
         {
-            var r = new List<GDynamicScrollData>();
-            foreach (var _word in wordlist)
+            var returnData = new List<GDynamicScrollData>();
+            foreach (var word in wordlist)
             {
-                var days = new GDynamicScrollData();
-                days.simple_flag_1 = _word;
-                r.Add(days);
+                var data = new GDynamicScrollData();
+                data.simple_flag_1 = word;
+                returnData.Add(data);
             }
 
 
-            return r;
+            return returnData;
         }
 
         /// <summary>
