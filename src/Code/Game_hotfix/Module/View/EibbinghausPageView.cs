@@ -121,23 +121,23 @@ namespace Code.Game_hotfix.Module.View
         {
             gdScrollViewController.OnGetItemByIndexCbFunc = (listView, index) =>
             {
-                LoopListViewItem2 nVar = null;
+                LoopListViewItem2 item = null;
                 if (index % 2 == 0)
                 {
-                    nVar = listView.NewListViewItem("baserow");
+                    item = listView.NewListViewItem("baserow");
                 }
                 else
                 {
-                    nVar = listView.NewListViewItem("baserow_other");
+                    item = listView.NewListViewItem("baserow_other");
                 }
                 var data = gdScrollViewController.getDGScrollData(index);
                 var date = data.simple_flag_1;
                 var date_m = string.Concat(date[0].ToString(), date[1], date[2], date[3]);
                 var date_month = string.Concat(date[4].ToString(), date[5]);
                 var date_date_day = string.Concat(date[6].ToString(), date[7]);
-                nVar.transform.Find("date").GetComponent<Text>().text = date_month + "-" + date_date_day;
-                this.updateEibbinghausRowData(data.simple_flag_1, nVar.gameObject, type);
-                return nVar;
+                item.transform.Find("date").GetComponent<Text>().text = date_month + "-" + date_date_day;
+                this.updateEibbinghausRowData(data.simple_flag_1, item.gameObject, type);
+                return item;
             };
             if (isInit)
             {
@@ -242,20 +242,20 @@ namespace Code.Game_hotfix.Module.View
 
         private void getRowUnit(GameObject row, string unitkey, int status)
         {
-            var textEditor = row.transform.Find(unitkey).GetComponent<Text>();
+            var unit_text = row.transform.Find(unitkey).GetComponent<Text>();
             var flag = row.transform.Find(unitkey + "/finish_flag").gameObject;
             switch (status)
             {
                 case 1://已完成
-                    textEditor.text = "";
+                    unit_text.text = "";
                     flag.gameObject.SetActive(false);
                     break;
                 case 2://未完成
-                    textEditor.text = "未完成";
+                    unit_text.text = "未完成";
                     flag.gameObject.SetActive(true);
                     break;
                 default:
-                    textEditor.text = "";
+                    unit_text.text = "";
                     flag.gameObject.SetActive(false);
                     break;
             }
