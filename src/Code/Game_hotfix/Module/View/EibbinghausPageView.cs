@@ -132,7 +132,6 @@ namespace Code.Game_hotfix.Module.View
                 }
                 var data = gdScrollViewController.getDGScrollData(index);
                 var date = data.simple_flag_1;
-                var date_m = string.Concat(date[0].ToString(), date[1], date[2], date[3]);
                 var date_month = string.Concat(date[4].ToString(), date[5]);
                 var date_date_day = string.Concat(date[6].ToString(), date[7]);
                 item.transform.Find("date").GetComponent<Text>().text = date_month + "-" + date_date_day;
