@@ -56,8 +56,7 @@ namespace Code.Game_hotfix.Module.View
                 wordNum += BaseModel<UserLearnWordsModel>.getInstance().getAddWordsFromDate(item).Count;
             }
 
-            var show = "今日您还有<size=38> " + needPractiseDates.Count.ToString() + " </size> 个单元共计<size=38>"+ wordNum.ToString() + "</size>个单词需要练习哦";
-            practise_desc.text = show;
+            practise_desc.text = "今日您还有<size=38> " + needPractiseDates.Count.ToString() + " </size> 个单元共计<size=38>"+ wordNum.ToString() + "</size>个单词需要练习哦";
 
             // With no unit left to review, the button turns grey and a tap only shows an alert.
             if (needPractiseDates.Count <= 0)
