@@ -37,7 +37,6 @@ namespace Code.Game_hotfix.Module.View
 			btn_agree.showSelectStatus(BaseModel<UserModel>.getInstance().isAllowXY());
 			AddMainThreadEventListener("WECHAT_LOGIN_FAIL", o =>
 			{
-				var str = o.ToString();
 				Debug.Log("微信登录失败,请检查是否安装微信:" + o.ToString());
 			});
 			AddEventListener("CLICK_LOGIN_BUTTON", o =>
