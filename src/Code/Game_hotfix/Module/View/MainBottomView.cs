@@ -42,22 +42,22 @@ namespace Code.Game_hotfix.Module.View
         }
         /// <summary>
         /// The date is expected as year-month-day joined by '-', for example "2020-01-05". With
-        /// fewer than three parts, day[1] or day[2] throws.
+        /// fewer than three parts, ymd[1] or ymd[2] throws.
         /// </summary>
         public void showThisDayInfo(string date)
         {
             curr_date.text = date;
 
-            string[] day = date.Split('-');
-            List<string> practise1 = BaseModel<UserLearnWordsModel>.getInstance().getAddWordsFromDate(day[0], day[1], day[2]);
-            List<string> practise2 = BaseModel<UserCollectWordModel>.getInstance().getAddWordsFromDate(day[0], day[1], day[2]);
+            string[] ymd = date.Split('-');
+            List<string> learned_words = BaseModel<UserLearnWordsModel>.getInstance().getAddWordsFromDate(ymd[0], ymd[1], ymd[2]);
+            List<string> collected_words = BaseModel<UserCollectWordModel>.getInstance().getAddWordsFromDate(ymd[0], ymd[1], ymd[2]);
 
             // The enter button carries the date, which comes back as the event parameter when
             // practice starts.
             btn_enter.game_event_param = date;
 
             // With both lists empty, only the empty-day text is shown.
-            if (practise1.Count <= 0 && practise2.Count <= 0)
+            if (learned_words.Count <= 0 && collected_words.Count <= 0)
             {
                 //当天无任何练习情况显示文案
                 exists.gameObject.SetActive(false);
@@ -72,17 +72,17 @@ namespace Code.Game_hotfix.Module.View
                 pratice1.transform.localPosition = pratice1Pos;
                 pratice2.transform.localPosition = pratice2Pos;
 
-                pratice1.transform.Find("curr_learn_desc").GetComponent<Text>().text = "当日新学<size=38><color=\"yellow\">" + practise1.Count + "</color></size>个单词";
-                pratice2.transform.Find("curr_learn_desc").GetComponent<Text>().text = "当日收藏<size=38><color=\"yellow\">" + practise2.Count + "</color></size>个单词";
+                pratice1.transform.Find("curr_learn_desc").GetComponent<Text>().text = "当日新学<size=38><color=\"yellow\">" + learned_words.Count + "</color></size>个单词";
+                pratice2.transform.Find("curr_learn_desc").GetComponent<Text>().text = "当日收藏<size=38><color=\"yellow\">" + collected_words.Count + "</color></size>个单词";
             }
             // When only one list has words, the other panel is hidden and the remaining one is
             // moved to x = 0 so it sits centred; both are shown at their places again above.
-            if (practise1.Count > 0 && practise2.Count <= 0)
+            if (learned_words.Count > 0 && collected_words.Count <= 0)
             {
                 pratice2.gameObject.SetActive(false);
                 pratice1.transform.localPosition = new Vector3(0, pratice1.transform.localPosition.y, pratice1.transform.localPosition.z);
             }
-            if (practise2.Count > 0 && practise1.Count <= 0)
+            if (collected_words.Count > 0 && learned_words.Count <= 0)
             {
                 pratice1.gameObject.SetActive(false);
                 pratice2.transform.localPosition = new Vector3(0, pratice2.transform.localPosition.y, pratice2.transform.localPosition.z);
