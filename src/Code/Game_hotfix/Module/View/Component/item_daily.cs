@@ -57,10 +57,10 @@ namespace Code.Game_hotfix.Module.View.Component
 
         private void updateMonthDate(string date)
         {
-            var strs = date.Split('-');
+            var ymd = date.Split('-');
             // The label reads as month, then year, e.g. "2022-3" gives "3月,2022". No zero padding
             // is added.
-            Transform.Find("month").GetComponent<Text>().text = strs[1] + "月," + strs[0];
+            Transform.Find("month").GetComponent<Text>().text = ymd[1] + "月," + ymd[0];
         }
 
         /// <summary>
@@ -139,11 +139,11 @@ namespace Code.Game_hotfix.Module.View.Component
         private bool isPassCurrDate(int year, int month)
         {
             
-            string[] res = GameSysModel.getInstance().getGameServerYmd("-").Split('-');
+            string[] ymd = GameSysModel.getInstance().getGameServerYmd("-").Split('-');
 
             // Compares year*100+month, e.g. 2023-05 gives 202305, against the server's current
             // month.
-            if (year * 100 + month > int.Parse(res[0]) * 100 + int.Parse(res[1]))
+            if (year * 100 + month > int.Parse(ymd[0]) * 100 + int.Parse(ymd[1]))
             {
                 return true;
             }
@@ -160,9 +160,9 @@ namespace Code.Game_hotfix.Module.View.Component
         {
             // register_date must start with "yyyy-mm". The registration month itself is still
             // allowed.
-            string[] res = UserModel.getInstance().data.register_date.Split('-');
+            string[] ymd = UserModel.getInstance().data.register_date.Split('-');
 
-            if (year * 100 + month < int.Parse(res[0]) * 100 + int.Parse(res[1]))
+            if (year * 100 + month < int.Parse(ymd[0]) * 100 + int.Parse(ymd[1]))
             {
                 return true;
             }
@@ -218,7 +218,7 @@ namespace Code.Game_hotfix.Module.View.Component
             int start = MonthModel.getInstance().getStartWeek(year,month,1);
 
             //获取月份有几天
-            int day = MonthModel.getInstance().GetDay(year, month);
+            int day_count = MonthModel.getInstance().GetDay(year, month);
 
             //间隔
             float day_width = 101;
@@ -229,7 +229,7 @@ namespace Code.Game_hotfix.Module.View.Component
             long currDay = GameSysModel.getInstance().getGameServerYmd();
 
             //填充每一天
-            for (int i = 1; i <= day; i++)
+            for (int i = 1; i <= day_count; i++)
             {
                 //Id点的x，y坐标
                 float day_x = day_width * ((start + i - 2) % 7);
@@ -240,30 +240,30 @@ namespace Code.Game_hotfix.Module.View.Component
 
                 var pos = new Vector3(day_x, -day_height * day_y)+base_day.transform.localPosition;
 
-                var obj = GameObject.Instantiate(base_day.gameObject, base_day.transform.parent);
-                obj.gameObject.SetActive(true);
-                obj.transform.localPosition = pos;
+                var day_cell = GameObject.Instantiate(base_day.gameObject, base_day.transform.parent);
+                day_cell.gameObject.SetActive(true);
+                day_cell.transform.localPosition = pos;
 
-                obj.transform.Find("num").GetComponent<Text>().text = i.ToString()??"";
+                day_cell.transform.Find("num").GetComponent<Text>().text = i.ToString()??"";
                 // The parameter is "yyyy-mm-dd" with zero padding, e.g. "2023-05-07".
-                obj.GetComponent<GameButton>().game_event_param = year+"-" + CommonsFunc.padLeftZero(month, 2) + "-" + CommonsFunc.padLeftZero(i, 2);
+                day_cell.GetComponent<GameButton>().game_event_param = year+"-" + CommonsFunc.padLeftZero(month, 2) + "-" + CommonsFunc.padLeftZero(i, 2);
 
-                datePoint.Add(obj);
+                datePoint.Add(day_cell);
 
                 //查询 状态
 
                 if(long.Parse((year.ToString()+month.ToString().PadLeft(2,'0')+i.ToString().PadLeft(2,'0'))) > currDay)
                 {
                     
-                    obj.transform.Find("num").GetComponent<Text>().DOFade(0.3f,0);
-                    obj.GetComponent<GameButton>().enabled=false;
+                    day_cell.transform.Find("num").GetComponent<Text>().DOFade(0.3f,0);
+                    day_cell.GetComponent<GameButton>().enabled=false;
 
                 }
 
                 //显示完成标识
-                Image finish_flag = obj.transform.Find("learn_finish_flag").GetComponent<Image>();
+                Image finish_flag = day_cell.transform.Find("learn_finish_flag").GetComponent<Image>();
                 //显示收藏标志
-                Image collect_flag = obj.transform.Find("collect_flag").GetComponent<Image>();
+                Image collect_flag = day_cell.transform.Find("collect_flag").GetComponent<Image>();
 
                 // The day and month are passed without zero padding, e.g. "5" and "7".
                 bool isLearnNewWordToday = UserLearnWordsModel.getInstance().isLearnedNewWordToday(year.ToString(), month.ToString(), i.ToString());
