@@ -12,7 +12,7 @@ namespace Code.Game_hotfix.Module.View
     /// Bottom tab bar. The four buttons raise CLICK_BOTTOM_BUTTON with their index as a string, and
     /// each index opens one section module.
     /// </summary>
-    [UIAttribute(10000006, "Windows/Word/BottomPage")]
+    [UIAttribute((int)WinEnum.BOTTOM_VIEW, "Windows/Word/BottomPage")]
     public class BottomView : BaseView
     {
         [TransformPath("top_seat")]
@@ -81,7 +81,7 @@ namespace Code.Game_hotfix.Module.View
             // Vertical world-space distance between the top seat and the bottom bar, minus 1334.
             // For example, a distance of 1400 gives HeightGap 66. Screens taller than the 1334
             // baseline give a positive gap.
-            HeightGap = (top_seat.transform.position - bottom.transform.position).y - 1334;
+            HeightGap = (top_seat.transform.position - bottom.transform.position).y - GameConfig.BASE_HEIGHT;
         }
 
         public override void Init()

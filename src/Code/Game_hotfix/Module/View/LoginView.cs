@@ -12,7 +12,7 @@ using UnityEngine.UI;
 
 namespace Code.Game_hotfix.Module.View
 {
-	[UI(10024, "Windows/Word/LoginView")]
+	[UI((int)WinEnum.LoginView, "Windows/Word/LoginView")]
 	public class LoginView : BaseView
 	{
 		public LoginView(string path) : base(path)
@@ -37,7 +37,6 @@ namespace Code.Game_hotfix.Module.View
 			btn_agree.showSelectStatus(BaseModel<UserModel>.getInstance().isAllowXY());
 			AddMainThreadEventListener("WECHAT_LOGIN_FAIL", o =>
 			{
-				var str = o.ToString();
 				Debug.Log("微信登录失败,请检查是否安装微信:" + o.ToString());
 			});
 			AddEventListener("CLICK_LOGIN_BUTTON", o =>
