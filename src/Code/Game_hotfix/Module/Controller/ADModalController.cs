@@ -70,12 +70,9 @@ namespace Code.Game_hotfix.Module.Controller
         {
             // A non-AdInfo payload gives null here and throws on the next line.
             AdInfo data = obj as AdInfo;
-            var ecpm = data.ecpm;
-            var ritID = data.ritID;
-            var adName = data.adnName;
             // ecpm is divided by 100000 before logging; for an integer ecpm of 250000 that gives
             // 2.
-            msg += "ecpm=" + (ecpm / 100000).ToString() + ",adRid=" + ritID + ",adName=" + adName + "finish";
+            msg += "ecpm=" + (data.ecpm / 100000).ToString() + ",adRid=" + data.ritID + ",adName=" + data.adnName + "finish";
 
             //记录看广告
             BaseModel<WatchAdModel>.getInstance().addWatchRecord(data);
