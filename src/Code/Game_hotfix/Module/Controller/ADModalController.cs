@@ -54,11 +54,10 @@ namespace Code.Game_hotfix.Module.Controller
         //插屏取消通知
         private void CLOSE_FULL_SCREEN_VIDEO_AD(System.Object obj)
         {
-            // This local hides the info field.
-            AdInfo info = obj as AdInfo;
+            AdInfo adInfo = obj as AdInfo;
             if (HotAdTools.fullScreenAdCloseBack != null)
             {
-                HotAdTools.fullScreenAdCloseBack(info);
+                HotAdTools.fullScreenAdCloseBack(adInfo);
                 // Cleared after one call, so a close callback fires at most once per full screen
                 // ad.
                 HotAdTools.fullScreenAdCloseBack = null;
