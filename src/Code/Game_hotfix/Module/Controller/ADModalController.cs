@@ -69,8 +69,7 @@ namespace Code.Game_hotfix.Module.Controller
         {
             // A non-AdInfo payload gives null here and throws on the next line.
             AdInfo data = obj as AdInfo;
-            // ecpm is divided by 100000 before logging; for an integer ecpm of 250000 that gives
-            // 2.
+            // ecpm is a double divided by 100000 before logging; an ecpm of 250000 gives 2.5.
             msg += "ecpm=" + (data.ecpm / 100000).ToString() + ",adRid=" + data.ritID + ",adName=" + data.adnName + "finish";
 
             //记录看广告
