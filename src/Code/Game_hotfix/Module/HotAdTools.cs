@@ -168,11 +168,11 @@ namespace Code.Game_hotfix.Module
 
         public static System.Action rewardAdCB = null;
         ////显示广告窗口
-        public static void showRewardAd(long user_id, string reward_type, System.Action reardCB)
+        public static void showRewardAd(long user_id, string reward_type, System.Action rewardCB)
         {
             //广告点
             RewardType = reward_type;
-            rewardAdCB = reardCB;
+            rewardAdCB = rewardCB;
             // The reward callback is stored statically; a later reward ad replaces an earlier
             // pending one.
             string loadPageId = BaseModel<ConfigModelConfigAdRewardVideoModel>.getInstance().roundAd().Id;
