@@ -102,19 +102,19 @@ namespace Code.Game_hotfix.Module
         {
             // The prefab comes from the asset bundle; with a null parent the instance is created
             // at the scene root.
-            GameObject res = BResources.Load<GameObject>(path, LoadPathType.AssetBundle);
-            GameObject g = null;
+            GameObject prefab = BResources.Load<GameObject>(path, LoadPathType.AssetBundle);
+            GameObject gob = null;
             if (parent != null)
             {
-                g = GameObject.Instantiate(res, parent);
+                gob = GameObject.Instantiate(prefab, parent);
             }
             else
             {
 
-                g = GameObject.Instantiate(res);
+                gob = GameObject.Instantiate(prefab);
             }
 
-            return g;
+            return gob;
         }
 
         public static Material getHurtMaterial()
