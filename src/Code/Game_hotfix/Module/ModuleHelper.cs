@@ -147,7 +147,7 @@ namespace Code.Game_hotfix.Module
         /// <summary>
         /// 显示我的单词模式
         /// </summary>
-        /// <param name="stype"></param>
+        /// <param name="switch_type"></param>
         /// <param name="startCb"></param>
         /// <param name="finishCb"></param>
         public static void ShowSwitchPractiseMyWord(string switch_type, Action startCb, Action finishCb)
