@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace Code.Game_hotfix.Module.Controller
 {
-    /// <summary class="zh">
+    /// <summary>
     /// 用户首页
     /// </summary>
     public class BottomController : BaseController

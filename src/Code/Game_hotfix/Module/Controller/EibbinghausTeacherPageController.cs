@@ -6,7 +6,7 @@ using Game.GameCore;
 
 namespace Code.Game_hotfix.Module.Controller
 {
-    /// <summary class="zh">
+    /// <summary>
     /// 艾宾浩斯钦定选择界面管理器
     /// </summary>
     public class EibbinghausTeacherPageController : BaseController

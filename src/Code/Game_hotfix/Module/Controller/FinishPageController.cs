@@ -4,7 +4,7 @@ using BDFramework.UI;
 
 namespace Code.Game_hotfix.Module.Controller
 {
-    /// <summary class="zh">
+    /// <summary>
     /// 完成界面
     /// </summary>
     public class FinishPageController : BaseController

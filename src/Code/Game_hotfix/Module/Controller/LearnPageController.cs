@@ -5,7 +5,7 @@ using Game.GameCore;
 
 namespace Code.Game_hotfix.Module.Controller
 {
-    /// <summary class="zh">
+    /// <summary>
     /// 单词学习界面控制器
     /// </summary>
     public class LearnPageController : BaseController

@@ -5,7 +5,7 @@ using Code.Game_hotfix.Module.Model;
 
 namespace Code.Game_hotfix.Module.Controller
 {
-    /// <summary class="zh">
+    /// <summary>
     /// 计划界面管理器
     /// </summary>
     public class PlanPageController : BaseController

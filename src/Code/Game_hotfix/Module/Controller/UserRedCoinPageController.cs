@@ -5,7 +5,7 @@ using Game.GameCore;
 
 namespace Code.Game_hotfix.Module.Controller
 {
-    /// <summary class="zh">
+    /// <summary>
     /// 用户红包界面控制器
     /// </summary>
     public class UserRedCoinPageController : BaseController

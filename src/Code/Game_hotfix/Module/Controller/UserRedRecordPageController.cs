@@ -6,7 +6,7 @@ using Game.GameCore;
 
 namespace Code.Game_hotfix.Module.Controller
 {
-    /// <summary class="zh">
+    /// <summary>
     /// 用户收支记录界面控制器
     /// </summary>
     public class UserRedRecordPageController : BaseController

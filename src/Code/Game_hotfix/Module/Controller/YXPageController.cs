@@ -4,7 +4,7 @@ using BDFramework.UI;
 
 namespace Code.Game_hotfix.Module.Controller
 {
-    /// <summary class="zh">
+    /// <summary>
     /// 游戏状态界面管理器
     /// </summary>
     public class YXPageController : BaseController

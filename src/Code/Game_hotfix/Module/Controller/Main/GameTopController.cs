@@ -10,7 +10,7 @@ using UnityEngine;
 
 namespace Code.Game_hotfix.Module.Controller.Main
 {
-    /// <summary class="zh">
+    /// <summary>
     /// 游戏顶部
     /// </summary>
     public class GameTopController : BaseController

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Code.Game_hotfix.Module.Controller.Main
 {
-    /// <summary class="zh">
+    /// <summary>
     /// 游戏主页
     /// </summary>
     public class MainSHController : BaseController
