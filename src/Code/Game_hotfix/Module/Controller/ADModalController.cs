@@ -54,11 +54,10 @@ namespace Code.Game_hotfix.Module.Controller
         //插屏取消通知
         private void CLOSE_FULL_SCREEN_VIDEO_AD(System.Object obj)
         {
-            // This local hides the info field.
-            AdInfo info = obj as AdInfo;
+            AdInfo adInfo = obj as AdInfo;
             if (HotAdTools.fullScreenAdCloseBack != null)
             {
-                HotAdTools.fullScreenAdCloseBack(info);
+                HotAdTools.fullScreenAdCloseBack(adInfo);
                 // Cleared after one call, so a close callback fires at most once per full screen
                 // ad.
                 HotAdTools.fullScreenAdCloseBack = null;
@@ -70,12 +69,8 @@ namespace Code.Game_hotfix.Module.Controller
         {
             // A non-AdInfo payload gives null here and throws on the next line.
             AdInfo data = obj as AdInfo;
-            var ecpm = data.ecpm;
-            var ritID = data.ritID;
-            var adName = data.adnName;
-            // ecpm is divided by 100000 before logging; for an integer ecpm of 250000 that gives
-            // 2.
-            msg += "ecpm=" + (ecpm / 100000).ToString() + ",adRid=" + ritID + ",adName=" + adName + "finish";
+            // ecpm is a double divided by 100000 before logging; an ecpm of 250000 gives 2.5.
+            msg += "ecpm=" + (data.ecpm / 100000).ToString() + ",adRid=" + data.ritID + ",adName=" + data.adnName + "finish";
 
             //记录看广告
             BaseModel<WatchAdModel>.getInstance().addWatchRecord(data);
