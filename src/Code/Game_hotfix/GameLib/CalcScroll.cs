@@ -179,7 +179,7 @@ namespace Code.Game_hotfix.GameLib
 
             foreach (var item in rows)
             {
-                row_index = int.Parse((col_index / colCount).ToString());
+                row_index = col_index / colCount;
                 RectTransform items = item;
                 Vector2 p = getPos(row_index, col_index % colCount, gridSize.x, gridSize.y, width_gap, height_gap,
                     -contextSize.x / 2f + gridSize.x / 2f, contextSize.y / 2f - gridSize.y / 2f - firstHightGap + bottomGap);
@@ -233,7 +233,7 @@ namespace Code.Game_hotfix.GameLib
             int col_index = 0;
             foreach (var item in rows)
             {
-                row_index = int.Parse((col_index / colCount).ToString());
+                row_index = col_index / colCount;
                 RectTransform items = item;
                 Vector2 p = getPos(row_index, col_index % colCount, gridSize.x, gridSize.y, gap, -contextSize.x / 2f + gridSize.x / 2f,
                     contextSize.y / 2f - gridSize.y / 2f);
@@ -263,7 +263,7 @@ namespace Code.Game_hotfix.GameLib
             int col_index = 0;
             foreach (var item in rows)
             {
-                row_index = int.Parse((col_index / cols).ToString());
+                row_index = col_index / cols;
                 RectTransform items = item;
                 Vector2 p = getPos(row_index, col_index % cols, gridSize.x, gridSize.y, gap, -contextSize.x / 2f + gridSize.x / 2f,
                     contextSize.y / 2f - gridSize.y / 2f);
