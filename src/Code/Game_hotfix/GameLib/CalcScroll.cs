@@ -71,12 +71,12 @@ namespace Code.Game_hotfix.GameLib
             //调整父容器大小
             contextArea.sizeDelta = new Vector2(contextArea.sizeDelta.x, contentHeight);
 
-            int c_item = 0;
-            int d_item = 0;
+            int item_index = 0;
+            int gaps_above = 0;
             float top = 0;
             foreach (var item in rows)
             {
-                Vector2 p = new Vector2(width / 2f, -top - item.sizeDelta.y / 2f - height_gap * d_item);
+                Vector2 p = new Vector2(width / 2f, -top - item.sizeDelta.y / 2f - height_gap * gaps_above);
                 top += item.sizeDelta.y;
 
                 //调整子元素位置
@@ -86,10 +86,10 @@ namespace Code.Game_hotfix.GameLib
 
                 Sequence sequence = DOTween.Sequence();
                 sequence.Append(item.DOAnchorPosY(pos.y - 500f, 0.01f));
-                sequence.Append(item.DOAnchorPosY(pos.y, 0.1f + c_item * 0.1f));
+                sequence.Append(item.DOAnchorPosY(pos.y, 0.1f + item_index * 0.1f));
 
-                c_item++;
-                d_item++;
+                item_index++;
+                gaps_above++;
             }
 
             return Vector2.zero;
@@ -156,13 +156,13 @@ namespace Code.Game_hotfix.GameLib
         public static void updateScaleContextRowsAndCols(Vector2 gridSize, int colCount, float width_gap, float height_gap,
             Dictionary<string, RectTransform> rows, RectTransform contextArea, bool isDt = true)
         {
-            List<RectTransform> temp = new List<RectTransform>();
+            List<RectTransform> rowList = new List<RectTransform>();
             foreach (var item in rows)
             {
-                temp.Add(item.Value);
+                rowList.Add(item.Value);
             }
 
-            updateScaleContextRowsAndCols(gridSize, colCount, width_gap, height_gap, temp, contextArea, 0, 0, isDt);
+            updateScaleContextRowsAndCols(gridSize, colCount, width_gap, height_gap, rowList, contextArea, 0, 0, isDt);
         }
 
         public static void updateScaleContextRowsAndCols(Vector2 gridSize, int colCount, float width_gap, float height_gap,
@@ -180,19 +180,18 @@ namespace Code.Game_hotfix.GameLib
             foreach (var item in rows)
             {
                 row_index = col_index / colCount;
-                RectTransform items = item;
                 Vector2 p = getPos(row_index, col_index % colCount, gridSize.x, gridSize.y, width_gap, height_gap,
                     -contextSize.x / 2f + gridSize.x / 2f, contextSize.y / 2f - gridSize.y / 2f - firstHightGap + bottomGap);
                 Vector3 pos = new Vector3(p.x, p.y, 0);
-                items.transform.localPosition = pos;
-                items.transform.localScale = Vector3.one;
-                items.rectTransform().anchoredPosition = pos;
+                item.transform.localPosition = pos;
+                item.transform.localScale = Vector3.one;
+                item.rectTransform().anchoredPosition = pos;
 
                 if (isDt)
                 {
                     Sequence sequence = DOTween.Sequence();
-                    sequence.Append(items.DOAnchorPosY(pos.y - 500f, 0.01f));
-                    sequence.Append(items.DOAnchorPosY(pos.y, 0.1f + row_index * 0.1f));
+                    sequence.Append(item.DOAnchorPosY(pos.y - 500f, 0.01f));
+                    sequence.Append(item.DOAnchorPosY(pos.y, 0.1f + row_index * 0.1f));
                 }
 
                 col_index++;
@@ -212,13 +211,13 @@ namespace Code.Game_hotfix.GameLib
         public static void updateScrollContext(Vector2 gridSize, int colCount, float gap,
             Dictionary<string, RectTransform> rows, RectTransform contextArea, float firstHightGap = 0, bool isAutoMove = true)
         {
-            List<RectTransform> temp = new List<RectTransform>();
+            List<RectTransform> rowList = new List<RectTransform>();
             foreach (var item in rows)
             {
-                temp.Add(item.Value);
+                rowList.Add(item.Value);
             }
 
-            updateScrollContext(gridSize, colCount, gap, temp, contextArea, firstHightGap, isAutoMove);
+            updateScrollContext(gridSize, colCount, gap, rowList, contextArea, firstHightGap, isAutoMove);
         }
 
         public static void updateScrollContext(Vector2 gridSize, int colCount, float gap, List<RectTransform> rows, RectTransform contextArea,
@@ -234,18 +233,17 @@ namespace Code.Game_hotfix.GameLib
             foreach (var item in rows)
             {
                 row_index = col_index / colCount;
-                RectTransform items = item;
                 Vector2 p = getPos(row_index, col_index % colCount, gridSize.x, gridSize.y, gap, -contextSize.x / 2f + gridSize.x / 2f,
                     contextSize.y / 2f - gridSize.y / 2f);
                 Vector3 pos = new Vector3(p.x, p.y - firstHightGap, 0);
-                items.rectTransform().anchoredPosition = pos;
+                item.rectTransform().anchoredPosition = pos;
 
                 Sequence sequence = DOTween.Sequence();
 
                 if (isAutoMove)
                 {
-                    sequence.Append(items.DOAnchorPosY(pos.y - 500f, 0.01f));
-                    sequence.Append(items.DOAnchorPosY(pos.y, perAutomoveTime + row_index * perAutomoveTime));
+                    sequence.Append(item.DOAnchorPosY(pos.y - 500f, 0.01f));
+                    sequence.Append(item.DOAnchorPosY(pos.y, perAutomoveTime + row_index * perAutomoveTime));
                 }
 
                 col_index++;
@@ -264,16 +262,15 @@ namespace Code.Game_hotfix.GameLib
             foreach (var item in rows)
             {
                 row_index = col_index / cols;
-                RectTransform items = item;
                 Vector2 p = getPos(row_index, col_index % cols, gridSize.x, gridSize.y, gap, -contextSize.x / 2f + gridSize.x / 2f,
                     contextSize.y / 2f - gridSize.y / 2f);
                 Vector3 pos = new Vector3(p.x, p.y, 0);
-                items.rectTransform().anchoredPosition = pos;
+                item.rectTransform().anchoredPosition = pos;
 
                 Sequence sequence = DOTween.Sequence();
 
-                sequence.Append(items.DOAnchorPosY(pos.y - 500f, 0.01f));
-                sequence.Append(items.DOAnchorPosY(pos.y, 0.1f + row_index * 0.1f));
+                sequence.Append(item.DOAnchorPosY(pos.y - 500f, 0.01f));
+                sequence.Append(item.DOAnchorPosY(pos.y, 0.1f + row_index * 0.1f));
 
                 col_index++;
             }
