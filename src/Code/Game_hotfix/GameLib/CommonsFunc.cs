@@ -58,15 +58,15 @@ namespace Code.Game_hotfix.GameLib
 			string str = "";
 			// Splits seconds into h:m:s. 3725 gives "01:02:05" and 125 gives "02:05"; the hours
 			// part is omitted when it is zero.
-			long s24 = gapTime / 3600;
-			long s60 = (gapTime - s24 * 3600) / 60;
-			long s1 = ((gapTime - s24 * 3600 - s60 * 60)) % 60;
-			if (s24 > 0)
+			long hours = gapTime / 3600;
+			long minutes = (gapTime - hours * 3600) / 60;
+			long seconds = ((gapTime - hours * 3600 - minutes * 60)) % 60;
+			if (hours > 0)
             {
-				str += s24.ToString("00") + ":";
+				str += hours.ToString("00") + ":";
 			}
-			str +=s60.ToString("00") + ":";
-			str += s1.ToString("00");
+			str +=minutes.ToString("00") + ":";
+			str += seconds.ToString("00");
 			return str;
 		}
 		/// <summary>
