@@ -478,19 +478,19 @@ namespace Code.Game_hotfix.GameLib
 		public static float Angle(Vector2 start, Vector2 end)
 		{
 			//边界问题
-			float n = -(end.x - start.x);
+			float mirrored_dx = -(end.x - start.x);
 			// The x difference is negated, so 0 degrees points toward -x. The result is mapped
 			// from (-180,180] to [0,360) and rounded to 5 decimals.
-			float m = Mathf.Atan2(end.y - start.y, n);
-			var q = 360 * (m / (2 * Mathf.PI));
+			float radians = Mathf.Atan2(end.y - start.y, mirrored_dx);
+			var degrees = 360 * (radians / (2 * Mathf.PI));
 
-            if (q < 0)
+            if (degrees < 0)
             {
-				q = 360 + q;
+				degrees = 360 + degrees;
 
 			}
 			 
-			return (float)Math.Round(q, 5);
+			return (float)Math.Round(degrees, 5);
 		}
 		#endregion
 		#region 美术特效
