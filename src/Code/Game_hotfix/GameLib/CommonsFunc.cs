@@ -248,17 +248,17 @@ namespace Code.Game_hotfix.GameLib
 
 			// "{0:n0}" gives the whole digits only, so the string length is the digit count.
 			var goldaaStr = string.Format("{0:n0}", goldaa).Replace(",", "");
-			int gapIndex = goldaaStr.ToString().Length - countZ;
-			if (goldaaStr.ToString().Length % 3 == 0)
+			int gapIndex = goldaaStr.Length - countZ;
+			if (goldaaStr.Length % 3 == 0)
 			{
 				if (3 - gapIndex == 0) {
-					return goldaaStr.ToString().Substring(0, gapIndex);
+					return goldaaStr.Substring(0, gapIndex);
 				}
-				return goldaaStr.ToString().Substring(0, gapIndex) + "." + goldaaStr.ToString().Substring(gapIndex, 3 - gapIndex);
+				return goldaaStr.Substring(0, gapIndex) + "." + goldaaStr.Substring(gapIndex, 3 - gapIndex);
 			}
 			else
 			{
-				return goldaaStr.ToString().Substring(0, gapIndex) + "." + goldaaStr.ToString().Substring(gapIndex, 3 - gapIndex);
+				return goldaaStr.Substring(0, gapIndex) + "." + goldaaStr.Substring(gapIndex, 3 - gapIndex);
 			}
 		}
       
@@ -267,8 +267,8 @@ namespace Code.Game_hotfix.GameLib
 			var goldaaStr = string.Format("{0:n0}", gold).Replace(",", "");
 			// Group count comes from the digit count: 1000 is the first "a" amount; above 16 groups
 			// the plain number is returned.
-			int zeroCountN = goldaaStr.ToString().Length / 3;
-			zeroCountN = goldaaStr.ToString().Length % 3 > 0 ? zeroCountN : zeroCountN - 1;
+			int zeroCountN = goldaaStr.Length / 3;
+			zeroCountN = goldaaStr.Length % 3 > 0 ? zeroCountN : zeroCountN - 1;
 			switch (zeroCountN)
 			{
 				case 0:
