@@ -244,31 +244,31 @@ namespace Code.Game_hotfix.GameLib
         }
         #endregion
         #region Num 
-        private static string bigToShortConver(double goldaa, int countZ) {
+        private static string bigToShortConver(double gold, int zeroCount) {
 
 			// "{0:n0}" gives the whole digits only, so the string length is the digit count.
-			var goldaaStr = string.Format("{0:n0}", goldaa).Replace(",", "");
-			int gapIndex = goldaaStr.Length - countZ;
-			if (goldaaStr.Length % 3 == 0)
+			var digits = string.Format("{0:n0}", gold).Replace(",", "");
+			int gapIndex = digits.Length - zeroCount;
+			if (digits.Length % 3 == 0)
 			{
 				if (3 - gapIndex == 0) {
-					return goldaaStr.Substring(0, gapIndex);
+					return digits.Substring(0, gapIndex);
 				}
-				return goldaaStr.Substring(0, gapIndex) + "." + goldaaStr.Substring(gapIndex, 3 - gapIndex);
+				return digits.Substring(0, gapIndex) + "." + digits.Substring(gapIndex, 3 - gapIndex);
 			}
 			else
 			{
-				return goldaaStr.Substring(0, gapIndex) + "." + goldaaStr.Substring(gapIndex, 3 - gapIndex);
+				return digits.Substring(0, gapIndex) + "." + digits.Substring(gapIndex, 3 - gapIndex);
 			}
 		}
       
 		//数字转金币人民币单位，金币较小显示为K,M,B 
 		public static string userShortGoldNum(double gold) {
-			var goldaaStr = string.Format("{0:n0}", gold).Replace(",", "");
+			var digits = string.Format("{0:n0}", gold).Replace(",", "");
 			// Group count comes from the digit count: 1000 is the first "a" amount; above 16 groups
 			// the plain number is returned.
-			int zeroCountN = goldaaStr.Length / 3;
-			zeroCountN = goldaaStr.Length % 3 > 0 ? zeroCountN : zeroCountN - 1;
+			int zeroCountN = digits.Length / 3;
+			zeroCountN = digits.Length % 3 > 0 ? zeroCountN : zeroCountN - 1;
 			switch (zeroCountN)
 			{
 				case 0:
