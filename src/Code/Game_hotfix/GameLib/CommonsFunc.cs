@@ -27,12 +27,12 @@ namespace Code.Game_hotfix.GameLib
 		}
 
 		//是不是英文,否则就是中文  
-		public static Boolean isLetter(char  str) {
+		public static Boolean isLetter(char  ch) {
 			// Only ASCII a-z and A-Z count; digits, punctuation and accented letters return false.
-			if (str >= 97 && str <= 122) {
+			if (ch >= 97 && ch <= 122) {
 				return true;
 			}
-			if (str >= 65 && str <= 90) {
+			if (ch >= 65 && ch <= 90) {
 				return true;
 			}
 			return false;
@@ -101,11 +101,11 @@ namespace Code.Game_hotfix.GameLib
 
 		public static float getParticalMaxPlayTime(GameObject obj) {
 			float particleMaxTime = 0;
-            foreach (var children in obj.GetComponentsInChildren<ParticleSystem>())
+            foreach (var particle in obj.GetComponentsInChildren<ParticleSystem>())
             {
-                if (particleMaxTime < children.duration)
+                if (particleMaxTime < particle.duration)
                 {
-					particleMaxTime = children.duration;
+					particleMaxTime = particle.duration;
 				}
 			} 
 			return particleMaxTime;
@@ -189,15 +189,15 @@ namespace Code.Game_hotfix.GameLib
         }
       
         //执行动画路径 
-        public static void doTweenMovePath(Transform xx, Vector3 startPos, Vector3 middlePos, Vector3 targetPos, Action  cb, float duration = 0.3f)
+        public static void doTweenMovePath(Transform trans, Vector3 startPos, Vector3 middlePos, Vector3 targetPos, Action  cb, float duration = 0.3f)
         {
             Vector3[] path = new Vector3[3]; 
             // The points are local positions, as DOLocalPath plays them.
-            xx.transform.localPosition = startPos;
+            trans.transform.localPosition = startPos;
             path[0] = startPos;
             path[1] = middlePos;
             path[2] = targetPos;
-            var tweenPOS = xx.DOLocalPath(path, duration, PathType.CatmullRom, PathMode.Full3D);
+            var tweenPOS = trans.DOLocalPath(path, duration, PathType.CatmullRom, PathMode.Full3D);
             tweenPOS.OnComplete(() =>  {
                 cb();
             });
