@@ -218,15 +218,15 @@ namespace Code.Game_hotfix.GameLib
                 newIndex.Add(i);
             }
             int randomNum = -1;
-            int temp = ListT.Count - 1;
+            int lastIndex = ListT.Count - 1;
             for (int i = 0; i < ListT.Count; i++)
             {
-                // Range includes both ends, so temp itself can be drawn; the drawn slot is then
+                // Range includes both ends, so lastIndex itself can be drawn; the drawn slot is then
                 // filled with the last unused index.
-                randomNum = CommonsFunc.Range(0, temp);
+                randomNum = CommonsFunc.Range(0, lastIndex);
                 newIndexList.Add(newIndex[randomNum]);
-                newIndex[randomNum] = newIndex[temp];
-                temp--;
+                newIndex[randomNum] = newIndex[lastIndex];
+                lastIndex--;
             }
 
             List<T> newList = new List<T>();
