@@ -128,17 +128,15 @@ namespace Code.Game_hotfix.GameLib
 		{
 			DateTime dt = DateTime.Now;
 		   
-			var lastTime = string.Format("{0:yyyyMMdd}", dt);
-			return lastTime.ToString();
+			return string.Format("{0:yyyyMMdd}", dt);
 		}
 
        
 		public static string MD5P(string str)
 		{
-			var stringTximg = str;
 			//创建一个md5对象
 			System.Text.StringBuilder ret = new System.Text.StringBuilder();
-			byte[] hash = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(stringTximg));
+			byte[] hash = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(str));
 			for (int i = 0; i < hash.Length; i++)
 				ret.Append(hash[i].ToString("X2"));//这里是大写
 			return ret.ToString();
