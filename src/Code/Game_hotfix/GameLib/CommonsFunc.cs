@@ -349,9 +349,9 @@ namespace Code.Game_hotfix.GameLib
 		}
 		 
 
-		public static Vector2 WordToSceneAnchorPoint(Vector3 wordPosition)
+		public static Vector2 WordToSceneAnchorPoint(Vector3 worldPosition)
 		{
-			Vector2 screenPosition = Camera.main.WorldToScreenPoint(wordPosition);
+			Vector2 screenPosition = Camera.main.WorldToScreenPoint(worldPosition);
 
 			Vector2 center = new Vector2(Screen.width, Screen.height);//中心点
 			// Maps a world point to UI coordinates centred on the screen centre, scaled to the
@@ -359,9 +359,9 @@ namespace Code.Game_hotfix.GameLib
 			return (screenPosition - center / 2) / center * gameSceneSize();
 		}
 
-		public static Vector2 WordToScenePoint(Vector3 wordPosition)
+		public static Vector2 WordToScenePoint(Vector3 worldPosition)
 		{
-			Vector2 screenPosition = Camera.main.WorldToScreenPoint(wordPosition);
+			Vector2 screenPosition = Camera.main.WorldToScreenPoint(worldPosition);
 
 			Vector2 center = new Vector2(Screen.width, Screen.height);//中心点
 			return (screenPosition) / center * gameSceneSize();
