@@ -51,19 +51,19 @@ namespace Code.Game_hotfix.GameLib
 
             // Ratio of screen size to design size. If the design height is 1334 and the screen is
             // 2668 pixels tall, the ratio is 2.
-            float print_screen_height = Screen.height / GameConfig.BASE_HEIGHT;
-            float print_screen_width = Screen.width / GameConfig.BASE_WIDTH;
+            float height_ratio = Screen.height / GameConfig.BASE_HEIGHT;
+            float width_ratio = Screen.width / GameConfig.BASE_WIDTH;
 
             if (Transform.GetComponent<RectTransform>() != null)
             {
                 // Fit to width: keep the design width and stretch the height to the screen aspect.
                 // With a design width of 750 on a 1500x3000 screen, the size becomes 750x1500.
                 if (GameConfig.isFllowerWidth) {
-                    Transform.GetComponent<RectTransform>().sizeDelta = new Vector2(GameConfig.BASE_WIDTH, Screen.height / print_screen_width);
+                    Transform.GetComponent<RectTransform>().sizeDelta = new Vector2(GameConfig.BASE_WIDTH, Screen.height / width_ratio);
                 }
                 else
                 {
-                    Transform.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width / print_screen_height, GameConfig.BASE_HEIGHT);
+                    Transform.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width / height_ratio, GameConfig.BASE_HEIGHT);
                 }
             }
 

@@ -372,15 +372,15 @@ namespace Code.Game_hotfix.GameLib
 		/// </summary>
 		public static Vector2 gameSceneSize()
 		{
-			float print_screen_height = Screen.height / GameConfig.BASE_HEIGHT;
-			float print_screen_width = Screen.width / GameConfig.BASE_WIDTH;
+			float height_ratio = Screen.height / GameConfig.BASE_HEIGHT;
+			float width_ratio = Screen.width / GameConfig.BASE_WIDTH;
 			if (GameConfig.isFllowerWidth)
 			{
-				return new Vector2(GameConfig.BASE_WIDTH, Screen.height / print_screen_width);
+				return new Vector2(GameConfig.BASE_WIDTH, Screen.height / width_ratio);
 			}
 			else
 			{
-				return new Vector2(Screen.width / print_screen_height, GameConfig.BASE_HEIGHT);
+				return new Vector2(Screen.width / height_ratio, GameConfig.BASE_HEIGHT);
 			}
 		}
 		public static string setTextColor(string str, string color = "ff00ff") {
