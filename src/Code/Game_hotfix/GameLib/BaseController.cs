@@ -26,7 +26,6 @@ namespace Code.Game_hotfix.GameLib
             set
             {
                 controller_name = value;
-                controller_name = value;
             }
         }
 
