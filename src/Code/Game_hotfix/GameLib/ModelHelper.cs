@@ -116,13 +116,13 @@ namespace Code.Game_hotfix.GameLib
         }
 
         public void initModelBase(string url, Hashtable extHash, System.Action sendBeforeAction,
-            Action etErrorCallbackIFunc,
+            Action netErrorCallbackFunc,
             System.Action<string, JsonData> CheckErrorBreakFunc)
         {
             baseUrl = url;
             _extHash = extHash;
             _sendBeforeAction = sendBeforeAction;
-            CallNetErrorCallbackIFunc = etErrorCallbackIFunc;
+            CallNetErrorCallbackIFunc = netErrorCallbackFunc;
             _CheckErrorBreakFunc = CheckErrorBreakFunc;
         }
 
