@@ -28,16 +28,16 @@ namespace Code.Game_hotfix.GameLib
 		}
 
 		//获取窗口
-		public static BaseView GetWindow(WinEnum flag)
+		public static BaseView GetWindow(WinEnum moduleKey)
 		{
-			return BaseClass<ModuleManager>.getInstance().getModuleWindow(flag);
+			return BaseClass<ModuleManager>.getInstance().getModuleWindow(moduleKey);
 		}
 
-		public static BaseController GetController(WinEnum flag)
+		public static BaseController GetController(WinEnum moduleKey)
 		{
-            if (BaseClass<ModuleManager>.getInstance().ctrls.ContainsKey(flag))
+            if (BaseClass<ModuleManager>.getInstance().ctrls.ContainsKey(moduleKey))
             {
-				return BaseClass<ModuleManager>.getInstance().ctrls[flag];
+				return BaseClass<ModuleManager>.getInstance().ctrls[moduleKey];
             }
 
 			return null;
