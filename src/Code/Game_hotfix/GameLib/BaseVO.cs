@@ -27,14 +27,14 @@ namespace Code.Game_hotfix.GameLib
 				if (baseType.GetProperty(propName) != null)
 				{
 					object val = null;
-					string tempVal = "";
+					string strVal = "";
 				    if (item.Value == null) {
 
-						tempVal = "";
+						strVal = "";
 					}
                     else
                     {
-						tempVal = item.Value.ToString();
+						strVal = item.Value.ToString();
 					}
 
 					try
@@ -45,19 +45,19 @@ namespace Code.Game_hotfix.GameLib
 							// Numeric strings are parsed through double first so that values such
 							// as "12.0" or "1e3" convert to integers. Large longs can lose
 							// precision in double.
-							long timeval = (long)double.Parse(tempVal);
-							val = Convert.ChangeType(timeval.ToString(), baseType.GetProperty(propName).PropertyType);
+							long longVal = (long)double.Parse(strVal);
+							val = Convert.ChangeType(longVal.ToString(), baseType.GetProperty(propName).PropertyType);
 						}
 						else if (baseType.GetProperty(propName).PropertyType == typeof(BigInteger))
 						{
 
 							// Parsed as a whole, so big values keep every digit.
-							val = BigInteger.Parse(tempVal, System.Globalization.NumberStyles.Float);
+							val = BigInteger.Parse(strVal, System.Globalization.NumberStyles.Float);
 						}
 						else if (baseType.GetProperty(propName).PropertyType == typeof(int))
 						{
 							
-							val = Convert.ChangeType(((int)double.Parse(tempVal)).ToString(), baseType.GetProperty(propName).PropertyType);
+							val = Convert.ChangeType(((int)double.Parse(strVal)).ToString(), baseType.GetProperty(propName).PropertyType);
 						}
 						else if (baseType.GetProperty(propName).PropertyType == typeof(JsonData)) {
 							// JSON properties receive the raw JsonData node without conversion.
@@ -77,7 +77,7 @@ namespace Code.Game_hotfix.GameLib
 						}
 						else
 						{
-							val = Convert.ChangeType(tempVal, baseType.GetProperty(propName).PropertyType);
+							val = Convert.ChangeType(strVal, baseType.GetProperty(propName).PropertyType);
 						}
 
 						//设置属性值为val数据
@@ -85,7 +85,7 @@ namespace Code.Game_hotfix.GameLib
 					}
 					catch (Exception)
 					{
-						Debug.LogError("解析出错" + propName + "=======" + tempVal);
+						Debug.LogError("解析出错" + propName + "=======" + strVal);
 					}
 				}
 			}
