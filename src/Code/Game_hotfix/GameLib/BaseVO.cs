@@ -46,7 +46,7 @@ namespace Code.Game_hotfix.GameLib
 							// as "12.0" or "1e3" convert to integers. Large longs can lose
 							// precision in double.
 							long longVal = (long)double.Parse(strVal);
-							val = Convert.ChangeType(longVal.ToString(), baseType.GetProperty(propName).PropertyType);
+							val = longVal;
 						}
 						else if (baseType.GetProperty(propName).PropertyType == typeof(BigInteger))
 						{
@@ -57,7 +57,7 @@ namespace Code.Game_hotfix.GameLib
 						else if (baseType.GetProperty(propName).PropertyType == typeof(int))
 						{
 							
-							val = Convert.ChangeType(((int)double.Parse(strVal)).ToString(), baseType.GetProperty(propName).PropertyType);
+							val = (int)double.Parse(strVal);
 						}
 						else if (baseType.GetProperty(propName).PropertyType == typeof(JsonData)) {
 							// JSON properties receive the raw JsonData node without conversion.
