@@ -27,12 +27,12 @@ namespace Code.Game_hotfix.GameLib
 		}
 
 		//是不是英文,否则就是中文  
-		public static Boolean isLetter(char  str) {
+		public static Boolean isLetter(char  ch) {
 			// Only ASCII a-z and A-Z count; digits, punctuation and accented letters return false.
-			if (str >= 97 && str <= 122) {
+			if (ch >= 97 && ch <= 122) {
 				return true;
 			}
-			if (str >= 65 && str <= 90) {
+			if (ch >= 65 && ch <= 90) {
 				return true;
 			}
 			return false;
@@ -58,15 +58,15 @@ namespace Code.Game_hotfix.GameLib
 			string str = "";
 			// Splits seconds into h:m:s. 3725 gives "01:02:05" and 125 gives "02:05"; the hours
 			// part is omitted when it is zero.
-			long s24 = gapTime / 3600;
-			long s60 = (gapTime - s24 * 3600) / 60;
-			long s1 = ((gapTime - s24 * 3600 - s60 * 60)) % 60;
-			if (s24 > 0)
+			long hours = gapTime / 3600;
+			long minutes = (gapTime - hours * 3600) / 60;
+			long seconds = ((gapTime - hours * 3600 - minutes * 60)) % 60;
+			if (hours > 0)
             {
-				str += s24.ToString("00") + ":";
+				str += hours.ToString("00") + ":";
 			}
-			str +=s60.ToString("00") + ":";
-			str += s1.ToString("00");
+			str +=minutes.ToString("00") + ":";
+			str += seconds.ToString("00");
 			return str;
 		}
 		/// <summary>
@@ -101,11 +101,11 @@ namespace Code.Game_hotfix.GameLib
 
 		public static float getParticalMaxPlayTime(GameObject obj) {
 			float particleMaxTime = 0;
-            foreach (var children in obj.GetComponentsInChildren<ParticleSystem>())
+            foreach (var particle in obj.GetComponentsInChildren<ParticleSystem>())
             {
-                if (particleMaxTime < children.duration)
+                if (particleMaxTime < particle.duration)
                 {
-					particleMaxTime = children.duration;
+					particleMaxTime = particle.duration;
 				}
 			} 
 			return particleMaxTime;
@@ -128,17 +128,15 @@ namespace Code.Game_hotfix.GameLib
 		{
 			DateTime dt = DateTime.Now;
 		   
-			var lastTime = string.Format("{0:yyyyMMdd}", dt);
-			return lastTime.ToString();
+			return string.Format("{0:yyyyMMdd}", dt);
 		}
 
        
 		public static string MD5P(string str)
 		{
-			var stringTximg = str;
 			//创建一个md5对象
 			System.Text.StringBuilder ret = new System.Text.StringBuilder();
-			byte[] hash = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(stringTximg));
+			byte[] hash = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(str));
 			for (int i = 0; i < hash.Length; i++)
 				ret.Append(hash[i].ToString("X2"));//这里是大写
 			return ret.ToString();
@@ -189,15 +187,15 @@ namespace Code.Game_hotfix.GameLib
         }
       
         //执行动画路径 
-        public static void doTweenMovePath(Transform xx, Vector3 startPos, Vector3 middlePos, Vector3 targetPos, Action  cb, float duration = 0.3f)
+        public static void doTweenMovePath(Transform trans, Vector3 startPos, Vector3 middlePos, Vector3 targetPos, Action  cb, float duration = 0.3f)
         {
             Vector3[] path = new Vector3[3]; 
             // The points are local positions, as DOLocalPath plays them.
-            xx.transform.localPosition = startPos;
+            trans.transform.localPosition = startPos;
             path[0] = startPos;
             path[1] = middlePos;
             path[2] = targetPos;
-            var tweenPOS = xx.DOLocalPath(path, duration, PathType.CatmullRom, PathMode.Full3D);
+            var tweenPOS = trans.DOLocalPath(path, duration, PathType.CatmullRom, PathMode.Full3D);
             tweenPOS.OnComplete(() =>  {
                 cb();
             });
@@ -218,15 +216,15 @@ namespace Code.Game_hotfix.GameLib
                 newIndex.Add(i);
             }
             int randomNum = -1;
-            int temp = ListT.Count - 1;
+            int lastIndex = ListT.Count - 1;
             for (int i = 0; i < ListT.Count; i++)
             {
-                // Range includes both ends, so temp itself can be drawn; the drawn slot is then
+                // Range includes both ends, so lastIndex itself can be drawn; the drawn slot is then
                 // filled with the last unused index.
-                randomNum = CommonsFunc.Range(0, temp);
+                randomNum = CommonsFunc.Range(0, lastIndex);
                 newIndexList.Add(newIndex[randomNum]);
-                newIndex[randomNum] = newIndex[temp];
-                temp--;
+                newIndex[randomNum] = newIndex[lastIndex];
+                lastIndex--;
             }
 
             List<T> newList = new List<T>();
@@ -244,31 +242,31 @@ namespace Code.Game_hotfix.GameLib
         }
         #endregion
         #region Num 
-        private static string bigToShortConver(double goldaa, int countZ) {
+        private static string bigToShortConver(double gold, int zeroCount) {
 
 			// "{0:n0}" gives the whole digits only, so the string length is the digit count.
-			var goldaaStr = string.Format("{0:n0}", goldaa).Replace(",", "");
-			int gapIndex = goldaaStr.ToString().Length - countZ;
-			if (goldaaStr.ToString().Length % 3 == 0)
+			var digits = string.Format("{0:n0}", gold).Replace(",", "");
+			int gapIndex = digits.Length - zeroCount;
+			if (digits.Length % 3 == 0)
 			{
 				if (3 - gapIndex == 0) {
-					return goldaaStr.ToString().Substring(0, gapIndex);
+					return digits.Substring(0, gapIndex);
 				}
-				return goldaaStr.ToString().Substring(0, gapIndex) + "." + goldaaStr.ToString().Substring(gapIndex, 3 - gapIndex);
+				return digits.Substring(0, gapIndex) + "." + digits.Substring(gapIndex, 3 - gapIndex);
 			}
 			else
 			{
-				return goldaaStr.ToString().Substring(0, gapIndex) + "." + goldaaStr.ToString().Substring(gapIndex, 3 - gapIndex);
+				return digits.Substring(0, gapIndex) + "." + digits.Substring(gapIndex, 3 - gapIndex);
 			}
 		}
       
 		//数字转金币人民币单位，金币较小显示为K,M,B 
 		public static string userShortGoldNum(double gold) {
-			var goldaaStr = string.Format("{0:n0}", gold).Replace(",", "");
+			var digits = string.Format("{0:n0}", gold).Replace(",", "");
 			// Group count comes from the digit count: 1000 is the first "a" amount; above 16 groups
 			// the plain number is returned.
-			int zeroCountN = goldaaStr.ToString().Length / 3;
-			zeroCountN = goldaaStr.ToString().Length % 3 > 0 ? zeroCountN : zeroCountN - 1;
+			int zeroCountN = digits.Length / 3;
+			zeroCountN = digits.Length % 3 > 0 ? zeroCountN : zeroCountN - 1;
 			switch (zeroCountN)
 			{
 				case 0:
@@ -351,9 +349,9 @@ namespace Code.Game_hotfix.GameLib
 		}
 		 
 
-		public static Vector2 WordToSceneAnchorPoint(Vector3 wordPosition)
+		public static Vector2 WordToSceneAnchorPoint(Vector3 worldPosition)
 		{
-			Vector2 screenPosition = Camera.main.WorldToScreenPoint(wordPosition);
+			Vector2 screenPosition = Camera.main.WorldToScreenPoint(worldPosition);
 
 			Vector2 center = new Vector2(Screen.width, Screen.height);//中心点
 			// Maps a world point to UI coordinates centred on the screen centre, scaled to the
@@ -361,9 +359,9 @@ namespace Code.Game_hotfix.GameLib
 			return (screenPosition - center / 2) / center * gameSceneSize();
 		}
 
-		public static Vector2 WordToScenePoint(Vector3 wordPosition)
+		public static Vector2 WordToScenePoint(Vector3 worldPosition)
 		{
-			Vector2 screenPosition = Camera.main.WorldToScreenPoint(wordPosition);
+			Vector2 screenPosition = Camera.main.WorldToScreenPoint(worldPosition);
 
 			Vector2 center = new Vector2(Screen.width, Screen.height);//中心点
 			return (screenPosition) / center * gameSceneSize();
@@ -374,15 +372,15 @@ namespace Code.Game_hotfix.GameLib
 		/// </summary>
 		public static Vector2 gameSceneSize()
 		{
-			float print_screen_height = Screen.height / GameConfig.BASE_HEIGHT;
-			float print_screen_width = Screen.width / GameConfig.BASE_WIDTH;
+			float height_ratio = Screen.height / GameConfig.BASE_HEIGHT;
+			float width_ratio = Screen.width / GameConfig.BASE_WIDTH;
 			if (GameConfig.isFllowerWidth)
 			{
-				return new Vector2(GameConfig.BASE_WIDTH, Screen.height / print_screen_width);
+				return new Vector2(GameConfig.BASE_WIDTH, Screen.height / width_ratio);
 			}
 			else
 			{
-				return new Vector2(Screen.width / print_screen_height, GameConfig.BASE_HEIGHT);
+				return new Vector2(Screen.width / height_ratio, GameConfig.BASE_HEIGHT);
 			}
 		}
 		public static string setTextColor(string str, string color = "ff00ff") {
@@ -478,19 +476,19 @@ namespace Code.Game_hotfix.GameLib
 		public static float Angle(Vector2 start, Vector2 end)
 		{
 			//边界问题
-			float n = -(end.x - start.x);
+			float mirrored_dx = -(end.x - start.x);
 			// The x difference is negated, so 0 degrees points toward -x. The result is mapped
 			// from (-180,180] to [0,360) and rounded to 5 decimals.
-			float m = Mathf.Atan2(end.y - start.y, n);
-			var q = 360 * (m / (2 * Mathf.PI));
+			float radians = Mathf.Atan2(end.y - start.y, mirrored_dx);
+			var degrees = 360 * (radians / (2 * Mathf.PI));
 
-            if (q < 0)
+            if (degrees < 0)
             {
-				q = 360 + q;
+				degrees = 360 + degrees;
 
 			}
 			 
-			return (float)Math.Round(q, 5);
+			return (float)Math.Round(degrees, 5);
 		}
 		#endregion
 		#region 美术特效
