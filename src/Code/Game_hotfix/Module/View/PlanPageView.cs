@@ -84,7 +84,7 @@ namespace Code.Game_hotfix.Module.View
             // The template row stays hidden so it is never laid out as a real book.
             base_row.gameObject.SetActive(false);
             rects = new Dictionary<string, RectTransform>();
-            foreach (var _book in BaseModel<ConfigBookModel>.getInstance().getOrderBoolList(bookorder))
+            foreach (var _book in BaseModel<ConfigBookModel>.getInstance().getOrderBookList(bookorder))
             {
                 var item = GameObject.Instantiate(base_row.gameObject).GetComponent<GameButton>();
 

@@ -49,7 +49,7 @@ namespace Code.Game_hotfix.Module.Model.ConfigWord
             return orderNames;
         }
         //获取其绑定的维度----二级
-        public List<ConfigBookVo> getOrderBoolList(string orderKey)
+        public List<ConfigBookVo> getOrderBookList(string orderKey)
         {
             //根据维度获取所有的词库
             List<ConfigBookVo> configBooks = new List<ConfigBookVo>();
