@@ -42,14 +42,14 @@ namespace Code.Game_hotfix.Module
             if (exps.Length <= 1) {
                 exps = explain.Split('；');
             }
-            return Regex.Replace(replaceExplainX(exps[0]), "[a-zA-Z0-9]", "", RegexOptions.IgnoreCase);
+            return Regex.Replace(removeExplainSymbols(exps[0]), "[a-zA-Z0-9]", "", RegexOptions.IgnoreCase);
 
         }
         /// <summary>
         /// The dot is removed before the bracket pairs so that text like "(.)" collapses to "()"
         /// and is removed too.
         /// </summary>
-        private string replaceExplainX(string explain){
+        private string removeExplainSymbols(string explain){
             
             string tempStr = explain.Replace(".","");
             tempStr = tempStr.Replace("()","");

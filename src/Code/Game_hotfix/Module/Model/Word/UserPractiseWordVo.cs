@@ -26,7 +26,7 @@ namespace Code.Game_hotfix.Module.Model.Word {
     if (_explains.Length <= 1) {
      _explains = this.explain.Split('；');
     }
-     string _str = this.replaceExplainX(_explains[0]);
+     string _str = this.removeExplainSymbols(_explains[0]);
      // Latin letters are removed after trimming, and the 20-character limit counts what is left.
      _str = Regex.Replace(_str, "[a-zA-Z]", "", RegexOptions.IgnoreCase);
      if (_str.Length > 20) {
@@ -36,7 +36,7 @@ namespace Code.Game_hotfix.Module.Model.Word {
    }
   }
 
-  private string replaceExplainX(string explain){
+  private string removeExplainSymbols(string explain){
    string _str = explain.Replace(".", "");
    _str = _str.Replace("()", "");
    _str = _str.Replace("[]", "");
