@@ -120,10 +120,10 @@ namespace Code.Game_hotfix.Module
         /// <param name="modulename"></param>
         /// <param name="date"></param>
         /// <param name="eb_practise_iddate"></param>
-        /// <param name="uninid"></param>
+        /// <param name="practise_unit"></param>
         /// <param name="startcb"></param>
         /// <param name="practisefinishcb"></param>
-        public static void ShowSwitchPractiseModth(string SWITCH_TYPE, string modulename, string date, string eb_practise_iddate, string uninid, Action startcb, Action practisefinishcb)
+        public static void ShowSwitchPractiseModth(string SWITCH_TYPE, string modulename, string date, string eb_practise_iddate, string practise_unit, Action startcb, Action practisefinishcb)
         {
 
             //转换一下date
@@ -141,7 +141,7 @@ namespace Code.Game_hotfix.Module
 
 
             ModuleManager.OpenModule(WinEnum.SwitchPractiseModelPage);
-            (ModuleManager.GetWindow(WinEnum.SwitchPractiseModelPage) as SwitchPractiseModelPageView).initShow(SWITCH_TYPE, modulename, date, eb_practise_iddate, uninid, startcb, practisefinishcb);
+            (ModuleManager.GetWindow(WinEnum.SwitchPractiseModelPage) as SwitchPractiseModelPageView).initShow(SWITCH_TYPE, modulename, date, eb_practise_iddate, practise_unit, startcb, practisefinishcb);
 
         }
         /// <summary>

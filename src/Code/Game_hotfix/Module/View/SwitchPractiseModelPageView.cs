@@ -18,7 +18,7 @@ namespace Code.Game_hotfix.Module.View
         private string _SWITCH_TYPE;
         private string _date;
         private string _eb_practise_iddate;
-        private string _uninid;
+        private string _practise_unit;
         private System.Action _loadingfinishcb;
         /// <summary>
         /// The finish callback and current mode are static so that practice pages can continue the
@@ -37,7 +37,7 @@ namespace Code.Game_hotfix.Module.View
         /// becomes "12". A non-numeric value throws FormatException, and a null or empty value
         /// leaves the previous value in place.
         /// </summary>
-        public void initShow(string SWITCH_TYPE, string modulename, string date, string eb_practise_iddate, string uninid, System.Action loadingfinishcb, System.Action practisefinishcb)
+        public void initShow(string SWITCH_TYPE, string modulename, string date, string eb_practise_iddate, string practise_unit, System.Action loadingfinishcb, System.Action practisefinishcb)
         {
             _SWITCH_TYPE = SWITCH_TYPE;
             _date = date;
@@ -45,7 +45,7 @@ namespace Code.Game_hotfix.Module.View
             {
                 _eb_practise_iddate = System.Math.Abs(int.Parse(eb_practise_iddate)).ToString();
             }
-            _uninid = uninid;
+            _practise_unit = practise_unit;
             _loadingfinishcb = loadingfinishcb;
             _practisefinishcb = practisefinishcb;
             _modulename = modulename;
@@ -104,7 +104,7 @@ namespace Code.Game_hotfix.Module.View
                             closeSelf();
                         }, () =>
                         {
-                            BaseModel<SwitchPractiseModel>.getInstance().setUserPractiseWords(_SWITCH_TYPE, _date, _eb_practise_iddate, _uninid, _loadingfinishcb, _practisefinishcb);
+                            BaseModel<SwitchPractiseModel>.getInstance().setUserPractiseWords(_SWITCH_TYPE, _date, _eb_practise_iddate, _practise_unit, _loadingfinishcb, _practisefinishcb);
                         }, 3f);
                         break;
                 }

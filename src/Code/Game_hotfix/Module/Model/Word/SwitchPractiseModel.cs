@@ -30,7 +30,7 @@ namespace Code.Game_hotfix.Module.Model.Word {
   /// </summary>
   private List<string> words = new List<string>(); //单词
   private int _user_eibbing_id = 0; //艾宾浩斯练习的ID
-  private int _uninid = 0; //艾宾浩斯练习的ID
+  private int _practise_unit = 0; //艾宾浩斯练习的ID
   /// <summary>
   /// Words still waiting to be practised; the front item is taken next and retried words go to the
   /// back.
@@ -152,7 +152,7 @@ namespace Code.Game_hotfix.Module.Model.Word {
   /// date must hold at least 8 digits once dashes are removed, read as yyyyMMdd; e.g. "2020-03-05"
   /// gives year "2020", month "03", day "05".
   /// </summary>
-  public void setUserPractiseWords(string type,string date,string eb_practise_iddate="",string uninid="", System.Action cb=null, System.Action _practisefinishcb=null) {
+  public void setUserPractiseWords(string type,string date,string eb_practise_iddate="",string practise_unit="", System.Action cb=null, System.Action _practisefinishcb=null) {
    eb_practise_iddate = eb_practise_iddate.Replace("-", "");
    date = date.Replace("-", "");
    this.words.Clear();
