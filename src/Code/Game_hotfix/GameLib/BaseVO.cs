@@ -45,8 +45,7 @@ namespace Code.Game_hotfix.GameLib
 							// Numeric strings are parsed through double first so that values such
 							// as "12.0" or "1e3" convert to integers. Large longs can lose
 							// precision in double.
-							long longVal = (long)double.Parse(strVal);
-							val = longVal;
+							val = (long)double.Parse(strVal);
 						}
 						else if (baseType.GetProperty(propName).PropertyType == typeof(BigInteger))
 						{

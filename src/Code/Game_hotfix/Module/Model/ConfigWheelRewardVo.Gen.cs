@@ -24,7 +24,7 @@ namespace Code.Game_hotfix.Module.Model {
                 foreach (var pair in pairs)
                 {
                     var parts = pair.Split(':');
-                    dict.Add(parts[0].ToString(), int.Parse(parts[1]));
+                    dict.Add(parts[0], int.Parse(parts[1]));
                 }
                 return dict;
            }
